@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.InteropServices;
+
+public class NativeBuffer : IDisposable
+{
+	private unsafe r0* nativeObject;
+
+	private void ReleaseResources()
+	{
+		this.FreeNative();
+	}
+
+	/// <summary>
+	/// Clearing the field after the release means a second call finds null and never calls
+	/// Module1.a twice for one pointer.
+	/// </summary>
+	private unsafe void FreeNative()
+	{
+		if (this.nativeObject != null)
+		{
+			r0* ptr = this.nativeObject;
+			if (ptr != null)
+			{
+				Module1.a(ptr, 1u);
+			}
+			this.nativeObject = null;
+		}
+	}
+
+	/// <summary>
+	/// Both paths end in FreeNative, which is safe to repeat because it nulls the field.
+	/// </summary>
+	protected virtual void Dispose7([MarshalAs(UnmanagedType.U1)] bool flag)
+	{
+		if (flag)
+		{
+			this.ReleaseResources();
+			return;
+		}
+		this.FreeNative();
+	}
+
+	public void Dispose()
+	{
+		this.Dispose7(true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.InteropServices;
+
+internal partial class SessionContext : IDeviceContext
+{
+	/// <summary>
+	/// Native context held by this instance, which disposal releases through a().
+	/// </summary>
+	private unsafe afw* nativeContext;
+
+	private void ReleaseResources()
+	{
+		this.a();
+	}
+
+	public virtual void SetMode(int mode)
+	{
+	}
+
+	public virtual int ReadValue(uint key)
+	{
+		int result = 0;
+		return result;
+	}
+
+	public virtual int ReadStatus(int index)
+	{
+		int result = 0;
+		return result;
+	}
+
+	/// <summary>
+	/// Both branches end in a(); the true branch goes through ReleaseResources, so the explicit and
+	/// finalizer paths reach the same native release.
+	/// </summary>
+	protected virtual void Dispose3([MarshalAs(UnmanagedType.U1)] bool flag)
+	{
+		if (flag)
+		{
+			this.ReleaseResources();
+			return;
+		}
+		this.a();
+	}
+
+	/// <summary>
+	/// Releases first, then suppresses finalization so the runtime skips any finalizer for this
+	/// object.
+	/// </summary>
+	public void Dispose()
+	{
+		this.Dispose3(true);
+		GC.SuppressFinalize(this);
+	}
+}

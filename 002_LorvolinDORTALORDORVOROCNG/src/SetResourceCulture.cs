@@ -1,0 +1,134 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.IO;
+using System.Windows.Forms;
+using System.Resources;
+
+namespace Lorvolin.DORTALOR.DORVORO.CNG
+{
+    ///<summary>
+    /// リソースから選択したカルチャフレーム文字列を取り出し対応させるクラス
+    ///</summary>
+    public class SetResourceCulture
+    {
+        #region コンストラクタ
+        /// <summary>
+        /// SetResourceCultureコンストラクタ
+        /// </summary>
+        public SetResourceCulture()
+        {
+            CultureInfo cultureInfo = null;
+            CultureInfo newCultureInfo = null;
+            int diffLevel;
+            int tmpLevel;
+            string MAIN_FORM_EXE_PATH = null;
+            string APL_DIR = null;
+            DirectoryInfo baseDirInfo = null;
+            string resFileName = null;
+            CultureInfo curCultureInfo = null;
+            DirectoryInfo[] filesOrDirectories = null;
+	
+			MAIN_FORM_EXE_PATH = null;
+			resFileName = null;
+            cultureInfo = null;
+            newCultureInfo = null;
+            curCultureInfo = null;
+            filesOrDirectories = null;
+	
+			try
+			{
+				MAIN_FORM_EXE_PATH = System.Windows.Forms.Application.ExecutablePath;
+				
+				APL_DIR = System.IO.Path.GetDirectoryName(MAIN_FORM_EXE_PATH);
+				baseDirInfo = new System.IO.DirectoryInfo(APL_DIR);
+
+				resFileName = System.IO.Path.GetFileNameWithoutExtension(MAIN_FORM_EXE_PATH);
+				resFileName = resFileName + ".resources.dll";
+
+			    curCultureInfo  = System.Threading.Thread.CurrentThread.CurrentUICulture;;
+			    newCultureInfo  = null;
+			    diffLevel       = -1;
+
+			    // Only subfolders holding a satellite assembly named after the executable count as
+			    // available languages.
+			    filesOrDirectories = baseDirInfo.GetDirectories();
+			    foreach (DirectoryInfo fileOrDirectory in filesOrDirectories)
+			    {
+				    if (System.IO.File.Exists(System.IO.Path.Combine(fileOrDirectory.FullName, resFileName)) == false)
+				    {
+					    continue;
+				    }
+
+				    cultureInfo = new CultureInfo(fileOrDirectory.Name);
+				    System.Threading.Thread.CurrentThread.CurrentUICulture = cultureInfo;
+
+				    // An exact match (2) ends the search at once; otherwise the candidate with the
+				    // highest score so far is kept, and on equal scores the earlier folder wins.
+				    tmpLevel    = CompareCultureInfo(curCultureInfo, cultureInfo);
+                    if (tmpLevel == 2)
+				    {
+					    newCultureInfo = cultureInfo;
+					    break;
+				    }
+				    else if (tmpLevel > diffLevel)
+				    {
+					    newCultureInfo  = cultureInfo;
+					    diffLevel       = tmpLevel;
+				    }
+			    }
+
+			    // When no folder matches, CurrentUICulture is left as the last candidate assigned
+			    // in the loop.
+			    if (newCultureInfo != null)
+			    {		
+					    //カレントスレッドのカルチャのプロパティに値を格納
+					    System.Threading.Thread.CurrentThread.CurrentUICulture = newCultureInfo;
+			    }
+			}
+			catch (System.Exception)
+			{
+			}
+        }
+        #endregion コンストラクタ
+		
+		#region CompareCultureInfo
+		/// <summary>
+		/// カルチャの比較
+		/// </summary>
+		/// <param name="cultureInfo1">現在のLanguage</param>
+		/// <param name="cultureInfo2">ファイルのフォルダ名のLanguage</param>
+		/// <returns>2:完全に一致 1:Language部分の一致 -1:全く一致しない</returns>
+		private int CompareCultureInfo(CultureInfo cultureInfo1, CultureInfo cultureInfo2)
+		{
+			string cultureName1 = null;
+			string cultureName2 = null;
+			
+			cultureName1 = null;	
+			cultureName2 = null;
+			
+			cultureName1 = cultureInfo1.TwoLetterISOLanguageName;
+			cultureName2 = cultureInfo2.TwoLetterISOLanguageName;
+			
+			// Different language codes give -1; for the same language, an equal Windows
+			// three-letter name gives 2 and a different one gives 1.
+			if (string.Compare(cultureName1, cultureName2) != 0)
+			{
+				return -1;
+			}
+			
+			cultureName1 = cultureInfo1.ThreeLetterWindowsLanguageName;
+			cultureName2 = cultureInfo2.ThreeLetterWindowsLanguageName;
+			
+			if (string.Compare(cultureName1, cultureName2) == 0)
+			{
+				return 2;
+			}
+			else
+			{
+				return 1;
+			}
+		}	
+		#endregion CompareCultureInfo
+    }
+}
