@@ -769,6 +769,8 @@ internal partial class Module1 {
     /// created.
     /// </summary>
     [STAThread]
+    static int Main(string[] args) => main(args);
+    [STAThread]
     internal static unsafe int main(string[] args) {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);

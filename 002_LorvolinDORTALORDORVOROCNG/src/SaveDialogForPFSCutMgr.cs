@@ -382,7 +382,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			
 			// The partial element files are removed through the writer wrapper, so nothing is
 			// removed when no wrapper exists.
-			Lorvolin.DORTALOR.DORVORO.CNG.Module1.DeleteContElementFile(*(int*)contentInfoWriterWrapper);
+			Module1.DeleteContElementFile((IContentInfoBase*)(*(int*)contentInfoWriterWrapper));
 			// The companion file shares the output file name with the extension replaced, and it
 			// is removed only if it was actually created.
 			mtvFileName = Path.ChangeExtension(outputFileName, ".mtv");
@@ -493,7 +493,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // it, and the field is cleared so a second completion cannot release it twice.
             if(contentInfoWriterWrapper != null)
             {
-                Module1.cwt(contentInfoWriterWrapper, (uint)1);
+                Module1.ContentInfoWriterWrapperDelete(contentInfoWriterWrapper, (uint)1);
                 contentInfoWriterWrapper = null;
             }
 
@@ -775,7 +775,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			// The real input file name is read before any branch so that both the preset path and
 			// the folder-list path below can use it, and the completion message later reports the
 			// name held in firstRealFileName.
-			inputRealFileName = Lorvolin.DORTALOR.DORVORO.CNG.Module1.cvg(firstScene.contentInfoReaderWrapper,0);
+			inputRealFileName = Module1.cvg(firstScene.contentInfoReaderWrapper,0);
 
 
             // With a preset folder the dialog saves at once without user input, which is why the

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Reflection;
-using AviFile;
 using Microsoft.Win32;
 
 namespace Lorvolin.DORTALOR.DORVORO.CNG

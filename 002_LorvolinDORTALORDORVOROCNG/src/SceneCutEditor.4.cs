@@ -374,7 +374,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     // IISがプラス(OK)なら、
                     // またはNG全選択でIISが通常ならば、保存する
                     if ((clip2.iisType == VideoClip.IISType.GOOD)
-                       || (!isOK && clip2.iisType == VideoClip.IISType.NORMAL))
+                       || (!isOK && clip2.iisType == VideoClip.IISType.None))
                     {
                         clip2.selectType = VideoClip.SelectType.Saved;
                     }
@@ -387,7 +387,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     // IISがプラス(OK)でなく、
                     // NG全選択でIISが通常でもなければ、削除する
                     if (!((clip2.iisType == VideoClip.IISType.GOOD)
-                        || (!isOK && clip2.iisType == VideoClip.IISType.NORMAL)))
+                        || (!isOK && clip2.iisType == VideoClip.IISType.None)))
                     {
                         clip2.selectType = VideoClip.SelectType.Deleted;
                     }
@@ -869,7 +869,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 startFrameTime = clip.startTime_Scene.Ticks;
 
                 error = Module1.cur(
-                    (IStreamInfoReaderWrapper*)scene.streamInfoReaderWrapper,
+                    scene.streamInfoReaderWrapper,
                     ref startFrameTime,
                     (uint)width, (uint)height,
                     ref firstHandle);
@@ -935,7 +935,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
                 {
                     error = Module1.cur(
-                        (IStreamInfoReaderWrapper*)scene.streamInfoReaderWrapper,
+                        scene.streamInfoReaderWrapper,
                         ref curFrameTime,
                         (uint)width, (uint)height,
                         ref lastHandle);

@@ -9,9 +9,7 @@ using System.Threading;
 using System.Resources;
 
 using Lorvolin.DORTALOR.DORVORO.CNG;
-using Lorvolin.DORTALOR.DORVORO.CNG.Resources.Properties;
 
-using GlobalMouseHook;
 
 namespace Lorvolin.DORTALOR.DORVORO.CNG
 {
@@ -280,10 +278,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         #region Private method
         /// <summary>
         /// Releases the native player and quality objects, the clip and scene lists, and the
-        /// designer components, then lets the base form finish; the native objects are released
-        /// only on an explicit dispose, not from a finalizer pass.
+        /// designer components; Dispose(bool) calls it and then lets the base form finish, so the
+        /// native objects are released only on an explicit dispose, not from a finalizer pass.
         /// </summary>
-        protected override void Dispose(bool disposing) {
+        private void ReleaseResources(bool disposing) {
 
             if (disposing) {
                 // Each native pointer is destroyed once and then set to null, so a second Dispose
@@ -291,7 +289,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 if (playQuality != null) {
                     CPowerCheckIni* playQualityPtr = playQuality;
                     if (playQualityPtr != null)
-                    { Module1.Destroy(playQualityPtr,1); }
+                    { Module1.PowerCheckIniDelete(playQualityPtr,1); }
 
                     playQuality = null;
                 }
@@ -302,7 +300,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 if (contStreamPlayerWrapper != null) {
                     CContStreamPlayerWrapper* contStreamPlayerWrapperPtr = contStreamPlayerWrapper;
                     if (contStreamPlayerWrapperPtr != null)
-                    { Module1.Destroy(contStreamPlayerWrapperPtr, 1); }
+                    { Module1.ContStreamPlayerWrapperDelete(contStreamPlayerWrapperPtr, 1); }
 
                     contStreamPlayerWrapper = null;
                 }
@@ -329,9 +327,6 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     if (components is IDisposable) { components.Dispose(); }
                 }
             }
-            // The base form must still run when disposing is false, so this call stays outside the
-            // disposing block.
-            base.Dispose(disposing);
         }//eofMethod
 
         /// <summary>

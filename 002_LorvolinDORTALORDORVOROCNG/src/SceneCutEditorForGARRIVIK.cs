@@ -5,15 +5,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using EX = Lorvolin.DORTALOR.DORVORO.Utility.ExFunction;
-using EXC = Lorvolin.DORTALOR.DORVORO.Utility.ExControl;
-using SM = Lorvolin.DORTALOR.DORVORO.Utility.ShareMemory;
-using MM = Lorvolin.DORTALOR.DORVORO.Utility.Multimedia;
 
-using MLIS_Digest;
 
-using MLIS.NVStorage.General;
-using MLIS.NVStorage.VideoDup;
 
 namespace Lorvolin.DORTALOR.DORVORO.CNG
 {
@@ -176,6 +169,14 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 Saved = 1,
                 Deleted = -1
             };
+
+            /// <summary>
+            /// Where a clip stands in a run of selected clips; the values of selectConnection.
+            /// </summary>
+            public static class SelectConnection
+            {
+                public const uint NotSelect = 0, Single = 1, Start = 2, End = 3, Center = 4;
+            }
 
             #endregion
 
@@ -340,7 +341,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 try
                 {
-                    ReleaseResources();
+                    ReleaseResources(true);
                 }
                 finally
                 {

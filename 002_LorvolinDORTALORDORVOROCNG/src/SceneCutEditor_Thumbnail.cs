@@ -13,8 +13,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Lorvolin.DORTALOR.DORVORO.CNGControl;
-using Lorvolin.DORTALOR.DORVORO.TCGL;
 
 using LinkedClipNode = System.Collections.Generic.LinkedListNode<Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditor.VideoClip>;
 
@@ -442,7 +440,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // A Normal clip is selected alone. Any other select type selects the whole run of
             // neighbouring clips that share that type.
-            if (selectType == VideoClip.SelectType.Normal)
+            if (selectType == VideoClip.SelectType.NotSelected)
             {
                 // 単独サムネイルの選択
 
@@ -764,7 +762,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             // Normal type resets every panel from In to Out inclusive to the unselected
             // background. Out.Next is the stop point.
-            if (selectType == VideoClip.SelectType.Normal)
+            if (selectType == VideoClip.SelectType.NotSelected)
             {
                 // 単独選択のとき
 
@@ -980,7 +978,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             PictureBox viewPictureBox = null;
             TimeSpan time = new TimeSpan(0);
 
-            if (button.inOutButtonType == InOutButtonType.InButton)
+            if (button.inOutButtonType == InOutButton.InOutButtonType.In)
             {
                 viewPictureBox = this.inViewPictureBox;
                 time = CurTimeIn;
@@ -997,10 +995,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// <summary>指定時刻の画像を表示する
         /// <para>クリップの先頭・最終フレームは保持している画像を使い、それ以外はストリームから取得する</para>
         /// </summary>
-        private void SetInOutImage(PictureBox viewPictureBox, TimeSpan time)
+        private unsafe void SetInOutImage(PictureBox viewPictureBox, TimeSpan time)
         {
             VideoClip clip = null;
-            IntPtr bitmap = IntPtr.Zero;
+            HBITMAP__* bitmap = null;
             Scene scene = null;
             uint thumbnailWidth;
             uint thumbnailHeight;
@@ -1034,7 +1032,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 {
                     thumbnailWidth = (uint)scene.imageWidth;
                     thumbnailHeight = (uint)scene.imageHeight;
-                    bitmap = IntPtr.Zero;
+                    bitmap = null;
 
                     // サムネイルを取得する時刻を計算（ファイル単位に換算した時刻）
 
@@ -1048,7 +1046,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                                 thumbnailHeight,
                                 ref bitmap);
 
-                    if (ret != 0 || bitmap == IntPtr.Zero)
+                    if (ret != 0 || bitmap == null)
                     {
                         var msg = string.Format(
                             "SCE{0} time={1}",
@@ -1065,7 +1063,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     {
                         // FromHbitmap copies the pixels, so the GDI bitmap must be freed right
                         // after.
-                        viewPictureBox.Image = Image.FromHbitmap(bitmap);
+                        viewPictureBox.Image = Image.FromHbitmap((IntPtr)bitmap);
                         Module1.DeleteObject(bitmap); // 開放処理が必要。
                     } // else
                 } // else
@@ -1296,7 +1294,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
                 // A click on a Normal clip only moves the seek point. A click on a marked clip
                 // also sets In and Out to the whole run of clips of its type.
-                if (videoClip.selectType == VideoClip.SelectType.Normal)
+                if (videoClip.selectType == VideoClip.SelectType.NotSelected)
                 {
                     return;
                 } // if
@@ -1363,7 +1361,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 videoClip = _videoClip;
                 // 削除、なみだの領域
 
-                if (videoClip.selectType != VideoClip.SelectType.Normal)
+                if (videoClip.selectType != VideoClip.SelectType.NotSelected)
                 {
                     // 表示中の現在オブジェクトの領域
 

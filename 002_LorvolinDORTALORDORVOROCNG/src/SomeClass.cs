@@ -128,7 +128,7 @@ public class Scene: IDisposable
 				lcontentInfoReaderWrapper_2 = contentInfoReaderWrapper;
 				if (lcontentInfoReaderWrapper_2 != null)
 				{
-					ptr_1 = Module1.cxx(lcontentInfoReaderWrapper_2, 1u);
+					ptr_1 = Module1.ContentInfoReaderWrapperDelete(lcontentInfoReaderWrapper_2, 1u);
 				}
 				else
 				{
@@ -144,7 +144,7 @@ public class Scene: IDisposable
 				lstreamInfoReaderStreamWrapper_1 = streamInfoReaderStreamWrapper;
 				if (lstreamInfoReaderStreamWrapper_1 != null)
 				{
-					ptr = Module1.cxy(lstreamInfoReaderStreamWrapper_1, 1u);
+					ptr = Module1.StreamInfoReaderWrapperDelete(lstreamInfoReaderStreamWrapper_1, 1u);
 				}
 				else
 				{
@@ -160,7 +160,7 @@ public class Scene: IDisposable
 				lstreamInfoReaderWrapper_2 = streamInfoReaderWrapper;
 				if (lstreamInfoReaderWrapper_2 != null)
 				{
-					ptr2 = Module1.cxy(lstreamInfoReaderWrapper_2, 1u);
+					ptr2 = Module1.StreamInfoReaderWrapperDelete(lstreamInfoReaderWrapper_2, 1u);
 				}
 				else
 				{
