@@ -814,6 +814,7 @@ internal partial class Module1 {
                 // 'd' and 'r' both set the edit type, so whichever comes last wins. 'y', handled
                 // below, also sets it.
                 case 1:
+                case 15:
                     editType = Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditor.VideoClip.SelectType.Deleted;
                     youTubeMode = false;
                     break;
@@ -843,11 +844,11 @@ internal partial class Module1 {
                 case 13:
                     usePostfix = true;
                     break;
-                case 15:
+                case 16:
                     editType = Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditor.VideoClip.SelectType.Saved;
                     youTubeMode = false;
                     break;
-                case 17:
+                case 18:
                     showInTaskbar = true;
                     break;
                 case 20:
