@@ -13,17 +13,18 @@ internal partial class DataChannel : IDataChannel
 		this.a();
 	}
 
-	public virtual ushort GetCount()
+	public virtual unsafe ushort GetCount()
 	{
-		ushort result = 0;
+		ushort result = (ushort)this.nativeChannel->Entries.Count;
 		return result;
 	}
 
 	/// <summary>
 	/// The caller owns the items array, and count travels by reference with it.
 	/// </summary>
-	public virtual void ReadChunk(int index, ValueType[] items, ref uint count)
+	public virtual unsafe void ReadChunk(int index, ValueType[] items, ref uint count)
 	{
+		Records.Read(this.nativeChannel->Entries, typeof(Handle), index, items, ref count);
 	}
 
 	/// <summary>

@@ -17,17 +17,18 @@ internal partial class IndexedBuffer : IIndexedBuffer
 		this.a();
 	}
 
-	public virtual ushort GetPriority()
+	public virtual unsafe ushort GetPriority()
 	{
-		ushort result = 0;
+		ushort result = this.nativeBuffer->Priority;
 		return result;
 	}
 
 	/// <summary>
 	/// The caller supplies the items array, and count is passed by reference.
 	/// </summary>
-	public virtual void ReadChunk(int index, ValueType[] items, ref uint count)
+	public virtual unsafe void ReadChunk(int index, ValueType[] items, ref uint count)
 	{
+		Records.Read(this.nativeIndex->Frames, typeof(FrameInfo), index, items, ref count);
 	}
 
 	/// <summary>

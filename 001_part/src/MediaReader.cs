@@ -13,17 +13,18 @@ internal partial class MediaReader : IMediaReader
 		this.a();
 	}
 
-	public virtual ushort GetCount()
+	public virtual unsafe ushort GetCount()
 	{
-		ushort result = 0;
+		ushort result = (ushort)this.nativeReader->Dates.Count;
 		return result;
 	}
 
 	/// <summary>
 	/// The caller supplies the items array, and count is passed by reference alongside it.
 	/// </summary>
-	public virtual void ReadChunk(int index, ValueType[] items, ref uint count)
+	public virtual unsafe void ReadChunk(int index, ValueType[] items, ref uint count)
 	{
+		Records.Read(this.nativeReader->Dates, typeof(DateBlock), index, items, ref count);
 	}
 
 	/// <summary>

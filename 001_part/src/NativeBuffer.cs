@@ -5,6 +5,11 @@ public class NativeBuffer : IDisposable
 {
 	private unsafe r0* nativeObject;
 
+	internal unsafe NativeBuffer(r0* buffer)
+	{
+		this.nativeObject = buffer;
+	}
+
 	private void ReleaseResources()
 	{
 		this.FreeNative();

@@ -13,19 +13,20 @@ internal partial class SessionContext : IDeviceContext
 		this.a();
 	}
 
-	public virtual void SetMode(int mode)
+	public virtual unsafe void SetMode(int mode)
 	{
+		this.nativeContext->Mode = mode;
 	}
 
-	public virtual int ReadValue(uint key)
+	public virtual unsafe int ReadValue(uint key)
 	{
-		int result = 0;
+		int result = this.nativeContext->Value(key);
 		return result;
 	}
 
-	public virtual int ReadStatus(int index)
+	public virtual unsafe int ReadStatus(int index)
 	{
-		int result = 0;
+		int result = *(int*)this.nativeContext->Status[index];
 		return result;
 	}
 
