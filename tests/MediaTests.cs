@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using Lorvolin.DORTALOR.DORVORO.CNG;
@@ -20,15 +19,9 @@ public class MediaTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    // A 2 s, 320x240, 25 fps test picture.
     private string MakeVideo(string name)
     {
-        string file = Path.Combine(dir, name);
-        using (Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:rate=25:duration=2 -pix_fmt yuv420p \"" + file + "\"") { UseShellExecute = false }))
-        {
-            ffmpeg.WaitForExit();
-        }
-        return file;
+        return EditorHarness.MakeVideo(dir, name, 2);
     }
 
     private static unsafe CContentInfoReaderWrapper* NewReader()
