@@ -22,6 +22,7 @@ internal static class EditorHarness
         TextResourceTests.LoadTexts();
         Messages.Clear();
         ExceptionDispatchInfo failure = null;
+        bool inStep = false;
         var thread = new Thread(() =>
         {
             EventHandler idle = null;
@@ -35,19 +36,22 @@ internal static class EditorHarness
                     return;
                 }
                 var editor = Application.OpenForms["SceneCutEditor"] as SceneCutEditor;
-                if (editor == null || !editor.Visible || Application.OpenForms.Count > 1)
+                // A message box shown by the step runs its own loop: the step is not entered again.
+                if (editor == null || !editor.Visible || Application.OpenForms.Count > 1 || inStep)
                 {
                     return;
                 }
                 bool done = true;
                 try
                 {
+                    inStep = true;
                     done = step(editor);
                 }
                 catch (Exception ex)
                 {
                     failure = ExceptionDispatchInfo.Capture(ex is TargetInvocationException ? ex.InnerException : ex);
                 }
+                inStep = false;
                 if (done)
                 {
                     Application.Idle -= idle;
@@ -59,7 +63,7 @@ internal static class EditorHarness
         });
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        Assert.True(thread.Join(TimeSpan.FromMinutes(3)), "the editor did not close");
+        Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "the editor did not close");
         failure?.Throw();
     }
 

@@ -80,11 +80,11 @@ public class EditorTests : IDisposable
         File.WriteAllText(video + ".iis", "0 90 0 10000000 20000000 0\n1 20 5 30000000 35000000 0\n");
         Run(new[] { "-c", video }, editor =>
         {
-            var clips = Field<LinkedList<SceneCutEditor.VideoClip>>(editor, "editList");
-            if (clips.Count == 0)
+            if (!EditTests.Opened(editor))
             {
                 return false;
             }
+            var clips = Field<LinkedList<SceneCutEditor.VideoClip>>(editor, "editList");
             var types = new List<SceneCutEditor.VideoClip.IISType>();
             foreach (var clip in clips)
             {
