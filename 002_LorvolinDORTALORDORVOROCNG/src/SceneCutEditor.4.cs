@@ -890,7 +890,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 Bitmap thumbnailBitmap = new Bitmap(
                     clip.thumbnailPanel.pictureBox.Width,
                     clip.thumbnailPanel.pictureBox.Height,
-                    System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                    System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                 if (thumbnailBitmap == null)
                 {
                     // [IDS_SCAPD_ERR_THB "サムネイルデータが上手く作れませんでした。 time=%d" 2 "SetThumbnailImage faild. time=%d" 0 ]
