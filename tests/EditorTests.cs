@@ -107,6 +107,14 @@ public class EditorTests : IDisposable
             Assert.Equal(2, Field<List<Scene>>(editor, "sceneList").Count);
             Assert.Equal(new TimeSpan(0, 0, 3), Field<TimeSpan>(editor, "totalTime"));
             Assert.Equal("two.cont", Field<Label>(editor, "sceneTitleValLabel").Text);
+            // Markers count in the file's time: the NG part 3-3.5 s is 1-1.5 s into the second scene.
+            types.Clear();
+            foreach (var clip in clips)
+            {
+                types.Add(clip.iisType);
+            }
+            Assert.Equal(new[] { SceneCutEditor.VideoClip.IISType.None, SceneCutEditor.VideoClip.IISType.None, SceneCutEditor.VideoClip.IISType.NG_Tebure, SceneCutEditor.VideoClip.IISType.None }, types.ToArray());
+            Assert.Equal(new TimeSpan(0, 0, 2), clips.First.Next.Next.Value.startTime_Video);
             return true;
         });
         Assert.Empty(Messages);

@@ -250,6 +250,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             foreach (Scene scene in sceneList)
             {
+                long inTime = 0, outTime = 0;
+                Module1.ContentInfoReaderGetElement(scene.contentInfoReaderWrapper, 0, ref inTime, ref outTime);
                 Module1.DigestWrapperInit(&digest);
                 if (Module1.DigestOpen(&digest, scene.firstRealFileName) == 0)
                 {
@@ -259,10 +261,16 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     {
                         IISInfo info = new IISInfo();
                         Module1.DigestGetItem(&digest, i, ref info.iisType, ref info.iisScore, ref info.iisClass, ref info.inPoint, ref info.outPoint, ref info.inFileNo);
-                        // Marker times are scene times; the clips are split in video time.
-                        info.inPoint += (ulong)scene.startTime_Video.Ticks;
-                        info.outPoint += (ulong)scene.startTime_Video.Ticks;
-                        iisInfoList.Add(info);
+                        // Marker times are times in the real file; the clips are split in video
+                        // time, and a marker is cut to the part of the file the scene shows.
+                        long markerIn = scene.startTime_Video.Ticks + Math.Max((long)info.inPoint, inTime) - inTime;
+                        long markerOut = scene.startTime_Video.Ticks + Math.Min((long)info.outPoint, outTime) - inTime;
+                        if (markerIn < markerOut)
+                        {
+                            info.inPoint = (ulong)markerIn;
+                            info.outPoint = (ulong)markerOut;
+                            iisInfoList.Add(info);
+                        }
                     }
                 }
                 Module1.DigestWrapperRelease(&digest);
