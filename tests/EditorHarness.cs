@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -10,12 +11,48 @@ using System.Windows.Forms;
 using Lorvolin.DORTALOR.DORVORO.CNG;
 using Xunit;
 
-// Runs the program as its users start it: Module1.main with options, on an STA thread. On each
-// idle turn of its UI thread, a message box is read and closed, and otherwise `step` gets the
-// editor; when step returns true the editor closes.
+// Runs the program as its users start it: Module1.main with options. On each idle turn of its UI
+// thread, a message box is read and closed, and otherwise `step` gets the editor; when step
+// returns true the editor closes.
 internal static class EditorHarness
 {
     internal static readonly List<string> Messages = new List<string>();
+    private static readonly BlockingCollection<Action> uiQueue = new BlockingCollection<Action>();
+
+    static EditorHarness()
+    {
+        var ui = new Thread(() =>
+        {
+            foreach (Action action in uiQueue.GetConsumingEnumerable())
+            {
+                action();
+            }
+        });
+        ui.IsBackground = true;
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+    }
+
+    // Mono's Windows Forms keeps to one thread: every test that makes a form runs it here.
+    internal static void OnUiThread(Action action)
+    {
+        ExceptionDispatchInfo failure = null;
+        var done = new ManualResetEventSlim();
+        uiQueue.Add(() =>
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                failure = ExceptionDispatchInfo.Capture(ex is TargetInvocationException ? ex.InnerException : ex);
+            }
+            done.Set();
+        });
+        Assert.True(done.Wait(TimeSpan.FromMinutes(1)), "the UI thread did not finish");
+        failure?.Throw();
+    }
 
     internal static void Run(string[] args, Func<SceneCutEditor, bool> step)
     {
@@ -23,47 +60,50 @@ internal static class EditorHarness
         Messages.Clear();
         ExceptionDispatchInfo failure = null;
         bool inStep = false;
-        var thread = new Thread(() =>
+        EventHandler idle = null;
+        idle = (s, e) =>
         {
-            EventHandler idle = null;
-            idle = (s, e) =>
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box != null)
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.Close();
-                    return;
-                }
-                var editor = Application.OpenForms["SceneCutEditor"] as SceneCutEditor;
-                // A message box shown by the step runs its own loop: the step is not entered again.
-                if (editor == null || !editor.Visible || Application.OpenForms.Count > 1 || inStep)
-                {
-                    return;
-                }
-                bool done = true;
-                try
-                {
-                    inStep = true;
-                    done = step(editor);
-                }
-                catch (Exception ex)
-                {
-                    failure = ExceptionDispatchInfo.Capture(ex is TargetInvocationException ? ex.InnerException : ex);
-                }
-                inStep = false;
-                if (done)
-                {
-                    Application.Idle -= idle;
-                    editor.Close();
-                }
-            };
+                Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.Close();
+                return;
+            }
+            var editor = Application.OpenForms["SceneCutEditor"] as SceneCutEditor;
+            // A message box shown by the step runs its own loop: the step is not entered again.
+            if (editor == null || !editor.Visible || inStep || Application.OpenForms.Count > 1)
+            {
+                return;
+            }
+            bool done = true;
+            try
+            {
+                inStep = true;
+                done = step(editor);
+            }
+            catch (Exception ex)
+            {
+                failure = ExceptionDispatchInfo.Capture(ex is TargetInvocationException ? ex.InnerException : ex);
+            }
+            inStep = false;
+            if (done && !editor.IsDisposed)
+            {
+                editor.Close();
+            }
+        };
+        OnUiThread(() =>
+        {
             Application.Idle += idle;
-            Module1.main(args);
+            try
+            {
+                Module1.main(args);
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
         });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "the editor did not close");
         failure?.Throw();
     }
 
@@ -80,11 +120,11 @@ internal static class EditorHarness
         return method.Invoke(o, args);
     }
 
-    // A 320x240, 25 fps test picture of the given length, made with ffmpeg.
-    internal static string MakeVideo(string dir, string name, int seconds)
+    // A 25 fps test picture of the given length, made with ffmpeg.
+    internal static string MakeVideo(string dir, string name, int seconds, string size = "320x240")
     {
         string file = Path.Combine(dir, name);
-        using (Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:rate=25:duration=" + seconds + " -pix_fmt yuv420p \"" + file + "\"") { UseShellExecute = false }))
+        using (Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=" + size + ":rate=25:duration=" + seconds + " -pix_fmt yuv420p \"" + file + "\"") { UseShellExecute = false }))
         {
             ffmpeg.WaitForExit();
         }

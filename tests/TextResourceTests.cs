@@ -51,29 +51,32 @@ public class TextResourceTests
     public void ErrorMessageEndsWithItsCodeLine()
     {
         string shown = null;
-        using (var owner = new Form())
-        using (var timer = new Timer { Interval = 100 })
+        EditorHarness.OnUiThread(() =>
         {
-            // The box waits for a click: the timer reads its text and closes it.
-            timer.Tick += (s, e) =>
+            using (var owner = new Form())
+            using (var timer = new Timer { Interval = 100 })
             {
-                Form box = null;
-                foreach (Form f in Application.OpenForms)
+                // The box waits for a click: the timer reads its text and closes it.
+                timer.Tick += (s, e) =>
                 {
-                    if (f.GetType().Name == "MessageBoxForm")
+                    Form box = null;
+                    foreach (Form f in Application.OpenForms)
                     {
-                        box = f;
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            box = f;
+                        }
                     }
-                }
-                if (box != null)
-                {
-                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }
-            };
-            timer.Start();
-            ResTools.ShowErrorMessage1(owner, false, "IDS_EDT_ERR_TOO_SHORT_CLIP", "SCE7098", 1);
-        }
+                    if (box != null)
+                    {
+                        shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                ResTools.ShowErrorMessage1(owner, false, "IDS_EDT_ERR_TOO_SHORT_CLIP", "SCE7098", 1);
+            }
+        });
         Assert.Equal("A segment is 1 second long or shorter.\n(Error code: 1016-W-SCE7098)", shown);
     }
 }
