@@ -117,6 +117,20 @@ public class SaveTests
     }
 
     [Fact]
+    public void SaveTakesThePartFromItsOwnScene()
+    {
+        string first = MakeVideo(4, "320x240");
+        string dir = Path.GetDirectoryName(first);
+        EditorHarness.MakeVideo(dir, "second.mp4", 3, "160x120");
+        File.WriteAllText(Path.Combine(dir, "two.cont"), "real\t0\t40000000\tsrc.mp4\nreal\t0\t30000000\tsecond.mp4\n");
+
+        // A part only in the second scene is cut from the second video.
+        SaveWithEditor(new[] { "-c", Path.Combine(dir, "two.cont"), "-f", Path.Combine(dir, "out") }, TimeSpan.FromSeconds(4.5), TimeSpan.FromSeconds(6.6));
+        Assert.Empty(EditorHarness.Messages);
+        Assert.Equal("160", Run("ffprobe", "-v error -show_entries stream=width -of csv=p=0 \"" + Path.Combine(dir, "out", "second.mp4") + "\"").Trim());
+    }
+
+    [Fact]
     public void YouTubeModeListsAPlayListOfTheKeptParts()
     {
         string video = MakeVideo(6, "160x120");

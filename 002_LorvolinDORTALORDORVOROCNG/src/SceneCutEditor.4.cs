@@ -633,7 +633,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // シーン番号(誤差許容)
                 if (curSceneNo < 0 || curSceneNo != playTime.sceneNo)
                 {
-                    ++curSceneNo;
+                    curSceneNo = playTime.sceneNo;
                 }
 
 				// 動画情報
