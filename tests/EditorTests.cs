@@ -101,9 +101,9 @@ public class EditorTests : IDisposable
 
             // A dropped play list replaces the video: one scene per element.
             File.WriteAllText(Path.Combine(dir, "two.cont"), "real\t0\t10000000\ta.mp4\nreal\t20000000\t40000000\ta.mp4\n");
-            editor.InputFileName = Path.Combine(dir, "two.cont");
-            editor.InputFileType = 1;
-            Call(editor, "ResetInputFile");
+            var drop = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "two.cont") });
+            Call(editor, "SceneCutEditor_DragDrop", null, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Assert.Equal(1, editor.InputFileType);
             Assert.Equal(2, Field<List<Scene>>(editor, "sceneList").Count);
             Assert.Equal(new TimeSpan(0, 0, 3), Field<TimeSpan>(editor, "totalTime"));
             Assert.Equal("two.cont", Field<Label>(editor, "sceneTitleValLabel").Text);
