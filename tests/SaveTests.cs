@@ -12,7 +12,7 @@ using Xunit;
 
 // Jobs 9 and 10: the editor's save path, SaveDialog.SaveFile with its cancel, CheckMinSaveDuration
 // and CreatePlaylistContFile, on videos made with ffmpeg.
-public class SaveTests
+public class SaveTests : IDisposable
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -33,10 +33,20 @@ public class SaveTests
         }
     }
 
-    static string MakeVideo(int seconds, string size)
+    private readonly string dir = Path.Combine(Path.GetTempPath(), "SaveTests-" + Guid.NewGuid().ToString("N"));
+
+    public SaveTests()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "save-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(dir, true);
+    }
+
+    string MakeVideo(int seconds, string size)
+    {
         return EditorHarness.MakeVideo(dir, "src.mp4", seconds, size);
     }
 
@@ -119,8 +129,7 @@ public class SaveTests
     [Fact]
     public void SaveTakesThePartFromItsOwnScene()
     {
-        string first = MakeVideo(4, "320x240");
-        string dir = Path.GetDirectoryName(first);
+        MakeVideo(4, "320x240");
         EditorHarness.MakeVideo(dir, "second.mp4", 3, "160x120");
         File.WriteAllText(Path.Combine(dir, "two.cont"), "real\t0\t40000000\tsrc.mp4\nreal\t0\t30000000\tsecond.mp4\n");
 
