@@ -1501,6 +1501,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             Panel panel = null;
 
             panel = sender as Panel;
+            DrawViewPanelFrame(panel, e.Graphics, Pens.White);
         } // inViewPanel_Paint
 
         private void outViewPanel_Paint(object sender, PaintEventArgs e)
@@ -1508,6 +1509,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             Panel panel = null;
 
             panel = sender as Panel;
+            DrawViewPanelFrame(panel, e.Graphics, Pens.White);
         } // outViewPanel_Paint
     }
 }
