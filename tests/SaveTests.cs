@@ -183,19 +183,84 @@ public class SaveTests : IDisposable
         return dlg;
     }
 
+    // The editor's scene for a whole video, and the part 0..endTime of it to save.
+    static unsafe Scene NewScene(string video, long endTime, out _SCStrmInfo* parts)
+    {
+        var scene = new Scene { sceneFileName = video };
+        scene.contentInfoReaderWrapper = Module1.ContentInfoReaderWrapperInit((CContentInfoReaderWrapper*)Module1.@new((uint)sizeof(CContentInfoReaderWrapper)));
+        Assert.Equal(0, Module1.ContentInfoReaderOpen(scene.contentInfoReaderWrapper, video));
+        parts = (_SCStrmInfo*)Module1.@new((uint)sizeof(_SCStrmInfo));
+        parts->strm = *(IStreamInfoReaderWrapper**)scene.contentInfoReaderWrapper;
+        parts->startTime = 0;
+        parts->endTime = endTime;
+        return scene;
+    }
+
+    [Fact]
+    public unsafe void DialogOffersTheFolderListOrTheVideosFolderAndChecksTheSubFolder()
+    {
+        string video = MakeVideo(2, "160x120");
+        string root = Path.Combine(dir, "hdd");
+        var shown = new List<string>();
+        _SCStrmInfo* parts;
+        Scene scene = NewScene(video, 10000000, out parts);
+        IntPtr list = (IntPtr)parts;
+        Func<string[], SaveDialog> save = names =>
+        {
+            SaveDialog dlg = null;
+            EditorHarness.OnUiThread(() =>
+            {
+                dlg = new SaveDialog { numContStrmList = 1, contStrmList = (_SCStrmInfo*)list, firstScene = scene };
+                var text = (TextBox)typeof(SaveDialog).GetField("targetFolderTextBox", Private).GetValue(dlg);
+                var start = (Button)typeof(SaveDialog).GetField("startButton", Private).GetValue(dlg);
+                dlg.Shown += (s, e) =>
+                {
+                    foreach (string name in names)
+                    {
+                        text.Text = name ?? text.Text;
+                        start.PerformClick();
+                    }
+                };
+                using (Driver(shown, () => { }))
+                {
+                    dlg.ShowDialog();
+                }
+            });
+            return dlg;
+        };
+        using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Lorvolin\DORTALOR\DORVORO\Settings\Device\HDD"))
+        {
+            key.SetValue("Path0", root);
+            try
+            {
+                // With a folder list a sub-folder is asked for: a separator and an empty name are refused.
+                SaveDialog dlg = save(new[] { "a/b", " ", "cut" });
+                Assert.Equal(3, shown.Count);
+                Assert.StartsWith(string.Format(ResTools.GetTextResource("IDS_ERR_INVALID_CHAR_IN_FOLDER_NAME"), '/'), shown[0]);
+                Assert.StartsWith(ResTools.GetTextResource("IDS_ERR_FOLDER_NOSELECT"), shown[1]);
+                Assert.Equal(string.Format(ResTools.GetTextResource("IDS_EDT_FILE_SAVE_OK"), "src"), shown[2]);
+                Assert.Equal(Path.Combine(root, "cut", "src.mp4"), dlg.outputFileName);
+                Assert.True(File.Exists(dlg.outputFileName));
+            }
+            finally
+            {
+                key.DeleteValue("Path0");
+            }
+        }
+        // Without one, the video's own folder is the target, and the source's name is taken.
+        SaveDialog plain = save(new string[] { null });
+        Assert.Equal(Path.Combine(dir, "src_1.mp4"), plain.outputFileName);
+        scene.Dispose();
+    }
+
     [Fact]
     public unsafe void CancelAsksFirstAndRemovesWhatItWrote()
     {
         string video = MakeVideo(30, "640x480");
         string folder = Path.Combine(Path.GetDirectoryName(video), "out");
         var shown = new List<string>();
-        var scene = new Scene();
-        scene.contentInfoReaderWrapper = Module1.ContentInfoReaderWrapperInit((CContentInfoReaderWrapper*)Module1.@new((uint)sizeof(CContentInfoReaderWrapper)));
-        Assert.Equal(0, Module1.ContentInfoReaderOpen(scene.contentInfoReaderWrapper, video));
-        var parts = (_SCStrmInfo*)Module1.@new((uint)sizeof(_SCStrmInfo));
-        parts->strm = *(IStreamInfoReaderWrapper**)scene.contentInfoReaderWrapper;
-        parts->startTime = 0;
-        parts->endTime = 290000000;
+        _SCStrmInfo* parts;
+        Scene scene = NewScene(video, 290000000, out parts);
 
         // No keeps saving.
         SaveDialog kept = SaveWithDialog(scene, parts, folder, DialogResult.No, shown);
