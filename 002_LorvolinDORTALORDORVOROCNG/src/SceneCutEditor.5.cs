@@ -159,7 +159,6 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             inViewPictureBox.Visible = true;
             outViewPictureBox.Visible = true;
             SetInOutTime(TimeSpan.Zero, 0xFFFFFFFF, TimeSpan.Zero, 0xFFFFFFFF, lastFrameTime, 0xFFFFFFFF);
-            SetInOutSelectRange();
             EnableAllButtons(true);
         }
 
