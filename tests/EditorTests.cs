@@ -25,7 +25,9 @@ public class EditorTests : IDisposable
     [Fact]
     public void StartParsesTheOptionsIntoTheEditorAndLaysItOut()
     {
-        Run(new[] { "-r", "-g", "3", "-o", "list.txt", "-p", "-f", "out", "-n", "5", "-u", "-z", "-i", "-w", "123", "-x", "90" }, editor =>
+        // With an input file the taskbar button shows only by -t.
+        string video = MakeVideo(dir, "a.mp4", 1);
+        Run(new[] { "-d", "-c", video, "-g", "3", "-o", "list.txt", "-p", "-f", "out", "-n", "5", "-t", "-z", "-i", "-w", "123", "-x", "90" }, editor =>
         {
             Assert.Equal(SceneCutEditor.VideoClip.SelectType.Deleted, editor.EditType);
             Assert.Equal(3, editor.EditFrameUnit);
@@ -42,8 +44,8 @@ public class EditorTests : IDisposable
             Assert.True(Field<Control>(editor, "playViewPanel").Width > 0);
             return true;
         });
-        // -s after -d wins; with no input file the editor shows in the taskbar and waits.
-        Run(new[] { "-d", "-s" }, editor =>
+        // -r after -d wins; with no input file the editor shows in the taskbar and waits.
+        Run(new[] { "-d", "-r" }, editor =>
         {
             Assert.Equal(SceneCutEditor.VideoClip.SelectType.Saved, editor.EditType);
             Assert.True(editor.ShowInTaskbar);

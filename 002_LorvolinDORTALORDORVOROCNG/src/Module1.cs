@@ -814,7 +814,6 @@ internal partial class Module1 {
                 // 'd' and 'r' both set the edit type, so whichever comes last wins. 'y', handled
                 // below, also sets it.
                 case 1:
-                case 15:
                     editType = Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditor.VideoClip.SelectType.Deleted;
                     youTubeMode = false;
                     break;
@@ -844,11 +843,11 @@ internal partial class Module1 {
                 case 13:
                     usePostfix = true;
                     break;
-                case 16:
+                case 15:
                     editType = Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditor.VideoClip.SelectType.Saved;
                     youTubeMode = false;
                     break;
-                case 18:
+                case 17:
                     showInTaskbar = true;
                     break;
                 case 20:
