@@ -99,6 +99,8 @@ public class EditorTests : IDisposable
             Assert.Equal("00:00:03:24", Field<Label>(editor, "outTimeValLabel").Text);
             Assert.Equal("00:00:04:00", Field<Label>(editor, "totalDeleteTimeValLabel").Text);
             Assert.Equal(new Size(320, 240), Field<PictureBox>(editor, "outViewPictureBox").Image.Size);
+            // The in/out views scale the whole frame into their boxes.
+            Assert.True(Field<PictureBox>(editor, "inViewPictureBox").SizeMode == PictureBoxSizeMode.Zoom && Field<PictureBox>(editor, "outViewPictureBox").SizeMode == PictureBoxSizeMode.Zoom);
             Assert.True(Field<Control>(editor, "selectGoodButton").Enabled && Field<Control>(editor, "unselectBadButton").Enabled);
 
             // A dropped play list replaces the video: one scene per element.
