@@ -43,6 +43,18 @@ public class ControlTests
                 strip.Clear();
                 strip.GetDisplayedControlIndex(ref first, ref last);
                 Assert.Equal((-1, -1), (first, last));
+                // Inserted thumbnails widen the strip, so the last one can be scrolled to.
+                strip.Add(panels[0]);
+                strip.InsertRange(0, new[] { panels[1], panels[2] });
+                strip.Insert(1, panels[3]);
+                strip.SetLastControlToRightPos();
+                Assert.Equal(-100, strip.VirtualDisplayRectangle.X);
+                // With the only thumbnail removed, the next one starts the strip again.
+                strip.Clear();
+                strip.Add(panels[4]);
+                strip.Remove(panels[4]);
+                strip.Add(panels[5]);
+                Assert.Equal(0, panels[5].Left);
             }
         });
     }
@@ -56,6 +68,20 @@ public class ControlTests
             OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0));
             OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, 50 + dx, 50 + dy, 0));
             OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 50 + dx, 50 + dy, 0));
+        }
+
+        // Puts the pointer at x, y of the window, entering it there or moving inside it.
+        public void Point(int x, int y, bool enter)
+        {
+            System.Windows.Forms.Cursor.Position = PointToScreen(new Point(x, y));
+            if (enter)
+            {
+                OnMouseEnter(System.EventArgs.Empty);
+            }
+            else
+            {
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+            }
         }
     }
 
@@ -75,6 +101,19 @@ public class ControlTests
                 Assert.Equal(new Rectangle(330, 120, 200, 300), window.Bounds);
                 window.Drag(2, 0, -1000);
                 Assert.Equal(150, window.Height);
+                // A maximized window keeps its bounds, whatever edge the pointer was last on.
+                window.WindowState = FormWindowState.Maximized;
+                Rectangle maximized = window.Bounds;
+                window.Drag(2 | 4, 30, 20);
+                Assert.Equal(maximized, window.Bounds);
+                // Over an edge the pointer shows the resize cursor; inside, the one it had before.
+                window.WindowState = FormWindowState.Normal;
+                window.FormBorderStyle = FormBorderStyle.None;
+                window.Show();
+                window.Point(5, 100, true);
+                Assert.Equal(Cursors.SizeWE, window.Cursor);
+                window.Point(100, 100, false);
+                Assert.Equal(Cursors.Default, window.Cursor);
             }
         });
     }

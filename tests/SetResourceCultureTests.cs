@@ -28,7 +28,7 @@ public class SetResourceCultureTests
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-GB");
                 new SetResourceCulture();
                 chosen = Thread.CurrentThread.CurrentUICulture;
-                // With no folder of the same language, the last candidate tried stays.
+                // With no folder of the same language, the user's own culture stays.
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("ja-JP");
                 new SetResourceCulture();
                 unmatched = Thread.CurrentThread.CurrentUICulture;
@@ -44,7 +44,6 @@ public class SetResourceCultureTests
             }
         }
         Assert.Equal("en-US", chosen.Name);
-        Assert.NotEqual("ja-JP", unmatched.Name);
-        Assert.Contains(unmatched.Name, new[] { "fr", "en-US" });
+        Assert.Equal("ja-JP", unmatched.Name);
     }
 }

@@ -38,6 +38,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             set
             {
+                // Enabling twice would save the enabled styles as the originals.
+                if(value && _doubleBufferEnabled)
+                {
+                    return;
+                }
                 _doubleBufferEnabled	= value;
                 if(_doubleBufferEnabled)
                 {

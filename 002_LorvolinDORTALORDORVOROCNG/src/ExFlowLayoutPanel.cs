@@ -56,6 +56,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             if (layoutPanel != null)
             {
+                // The children are disposed with the strip, not only detached from it.
+                for (int i = layoutPanel.Controls.Count - 1; i >= 0; --i)
+                {
+                    layoutPanel.Controls[i].Dispose();
+                }
                 layoutPanel.Controls.Clear();
 
                 IDisposable disposableobject = layoutPanel;
@@ -162,9 +167,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             Control.ControlCollection controls = null;
 
             controls = layoutPanel.Controls;
-            // On an empty strip nextControlX is left as it was.
+            // An empty strip has no width left.
             if (controls.Count <= 0)
             {
+                nextControlX = 0;
                 return;
             }
 
@@ -221,8 +227,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             SuspendLayout();
             layoutPanel.SuspendLayout();
             {
-                ((IList)(layoutPanel.Controls)).Insert(index, control);
+                // The collection has no Insert: the control is added, then moved to the index.
+                layoutPanel.Controls.Add(control);
+                layoutPanel.Controls.SetChildIndex(control, index);
                 ResetControlLocation(index);
+                ResizeLayoutPanel();
             }
             layoutPanel.ResumeLayout();
             ResumeLayout();
@@ -242,9 +251,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // Inserting in reverse at one index leaves the array in its original order.
                 for (i = controls.Length - 1; i >= 0; --i)
                 {
-                    ((IList)controlCollection).Insert(index, controls[i]);
+                    controlCollection.Add(controls[i]);
+                    controlCollection.SetChildIndex(controls[i], index);
                 }
                 ResetControlLocation(index);
+                ResizeLayoutPanel();
             }
             layoutPanel.ResumeLayout();
             ResumeLayout();

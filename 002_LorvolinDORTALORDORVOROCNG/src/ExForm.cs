@@ -65,9 +65,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         protected override void OnMouseEnter(EventArgs e)
         {
-            // A maximized window is not resizable, so the cursor is left alone on enter and leave.
+            // A maximized window is not resizable, so the cursor is left alone on enter and leave;
+            // the event is still raised.
             if (WindowState == FormWindowState.Maximized)
             {
+                base.OnMouseEnter(e);
                 return;
             }
 
@@ -82,6 +84,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             if (WindowState == FormWindowState.Maximized)
             {
+                base.OnMouseLeave(e);
                 return;
             }
             bMouseEnter	= false;
@@ -93,13 +96,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         protected override void OnMouseMove(MouseEventArgs mevent)
         {
             // The border hit is recomputed only while no button is held, so a drag keeps the edge
-            // it began on even as the cursor leaves the band.
+            // it began on even as the cursor leaves the band. A maximized window is not resized.
             if (bMouseEnter && !bButtonDown)
             {
                 MouseCursorChange();
             }
 
-            if ( bButtonDown)
+            if ( bButtonDown && WindowState != FormWindowState.Maximized)
             {
                 int x, y, w, h;
                 int deltaX, deltaY;
@@ -198,6 +201,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // カーソル形状を決める。
                 switch (mousePosOnBorder)
                 {
+                    // Inside the edge bands the cursor saved on enter comes back.
+                    case 0:
+                        Cursor	= backupCursor;
+                        break;
+
                     case 1:
                     case 2:
                         Cursor	= Cursors.SizeNS;

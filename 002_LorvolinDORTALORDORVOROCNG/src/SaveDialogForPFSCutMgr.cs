@@ -526,6 +526,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // Answering No re-enables the button and keeps the save running.
                 if (msgDlgResult == DialogResult.No)
                 {
+                    cancelMsgDlg.Dispose();
                     cancelButton.Enabled = true;
                     return;
                 }

@@ -267,7 +267,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 if (roundFrame > 1)
                 {
                     // 丸め
-                    frameNo = (frameNo + (roundFrame - 1) / 2) / roundFrame * roundFrame;
+                    frameNo = (frameNo + roundFrame / 2) / roundFrame * roundFrame;
                     // Rounding up can go past the last frame, so the result is clamped to it. This
                     // clamp is only applied when rounding.
                     if ((UInt64)frameNo > lastFrameNo)

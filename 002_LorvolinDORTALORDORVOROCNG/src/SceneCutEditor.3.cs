@@ -591,7 +591,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private unsafe void playButton_Click(object sender, EventArgs e)
         {
             // Ignores clicks while a previous click is still being handled. The button is disabled
-            // here and enabled again by ToggleSettingsForPlay.
+            // here and enabled again by ToggleSettingsForPlay, or on a failure to play.
             if (!playButton.Enabled)
             {
                 return;
@@ -634,6 +634,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
                     if (!PrepareForPlay(ref curPlayList, (uint)0))
                     {
+                        playButton.Enabled = true;
                         return;
                     }
                     time = CurTimeSeek;
@@ -649,6 +650,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     // On failure the play state is not toggled, so the controls stay in their
                     // stopped state.
                     lastStatus = (int)EDisp.DLNA_READY;
+                    playButton.Enabled = true;
                 }
                 else
                 {

@@ -230,9 +230,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
 				// 取り込まれる領域の先頭 or 末尾だったら隣接断片を含める
 				separateStartTime = CurTimeIn;
-                // When IN sits exactly on a clip boundary, or OUT is exactly a clip's last frame,
-                // the check moves to the clip before it, because an area touching a neighbour may
-                // merge with it. This decides whether the limit of 30 areas applies.
+                // When IN sits exactly on a clip boundary, the check moves to the clip before it, and
+                // when OUT is exactly a clip's last frame, to the clip after it, because an area
+                // touching a neighbour may merge with it. This decides whether the limit of 30
+                // areas applies.
                 if (videoClipNodeIn.Value.startTime_Video == separateStartTime &&
 					videoClipNodeIn.Previous != null)
 				{
@@ -245,9 +246,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
 				separateLastTime = CurTimeOut;
                 if (videoClipNodeOut.Value.lastFrameTime_Video == separateLastTime &&
-					videoClipNodeOut.Previous != null)
+					videoClipNodeOut.Next != null)
 				{
-					SelectOutVideoClipNode = videoClipNodeOut.Previous;
+					SelectOutVideoClipNode = videoClipNodeOut.Next;
 				}
 				else 
 				{
@@ -672,10 +673,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			dlg.usePostfix = UsePostfix;
 			dlg.ShowDialog(this);
 
-			// Only a finished save that was not canceled is written to the output list and counted
-			// toward the save limit.
-			if (!dlg.canceled && dlg.endState == 0 && !string.IsNullOrEmpty(OutputListFileName)) {
-				AddOutputFileNameToOutputList(dlg.outputFileName);
+			// Only a finished save that was not canceled is written to the output list, if there is
+			// one, and counted toward the save limit.
+			if (!dlg.canceled && dlg.endState == 0) {
+				if (!string.IsNullOrEmpty(OutputListFileName)) {
+					AddOutputFileNameToOutputList(dlg.outputFileName);
+				}
 				++numCreateFile;
 			}
 
@@ -684,6 +687,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			{
 				this.Close();
 			}
+			dlg.Dispose();
 		}
 
         private long EstimateEditedFileSize(List<PlayTime> playList)
@@ -713,12 +717,17 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private void SaveForYouTubeMode(List<PlayTime> playList)
         {
             string contFileName;
-            // The temp file is deleted and only its name is reused with a .cont extension. The
-            // form closes even when the playlist write fails.
+            // The temp file is deleted and only its name is reused with a .cont extension. When the
+            // playlist write fails, nothing is listed and the form stays open.
             contFileName = Path.GetTempFileName();
             File.Delete(contFileName);
             contFileName = Path.ChangeExtension(contFileName, ".cont");
             int result = CreatePlaylistContFile(contFileName, playList);
+            if (result != 0)
+            {
+                ResTools.ShowErrorMessage0(this, false, "IDS_EDT_ERR_SAVE_FAILED", string.Format("SCE{0:X8}", result));
+                return;
+            }
             AddOutputFileNameToOutputList(contFileName);
             this.Close();
         }
@@ -902,7 +911,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 Graphics imgGra = Graphics.FromImage(thumbnailBitmap);
                 Rectangle rect = clip.thumbnailPanel.pictureBox.Bounds;
                 Color drawColor = Color.Black;
-                imgGra.FillRectangle(new SolidBrush(drawColor), rect);
+                using (SolidBrush brush = new SolidBrush(drawColor))
+                {
+                    imgGra.FillRectangle(brush, rect);
+                }
                 int h;
                 // Letterboxes the frame to the scene aspect. Example: a width of 160 at 16:9 gives
                 // a height of 90, centred vertically.
@@ -912,6 +924,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     clip.thumbnailPanel.pictureBox.Width,
                     h);
                 imgGra.DrawImage(clip.firstFrameImage, drawRect);
+                imgGra.Dispose();
                 clip.thumbnailPanel.pictureBox.Image = thumbnailBitmap;
 
                 SetThumbnailIisIcon(clip);

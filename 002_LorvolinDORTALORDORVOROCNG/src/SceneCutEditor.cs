@@ -330,8 +330,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         }//eofMethod
 
         /// <summary>
-        /// Assigns tooltip text to every button from the text resources; frame-step tips, and some
-        /// skip tips, depend on EditFrameUnit, and the action button tips depend on EditType.
+        /// Assigns tooltip text to every button from the text resources; frame-step tips depend on
+        /// EditFrameUnit, and the action button tips depend on EditType.
         /// </summary>
         private void SetToolTips() {
 
@@ -348,10 +348,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // In
             this.sceneCutEditorToolTip.SetToolTip(inBackSkipButton, ResTools.GetTextResource("IDS_WORD_IN_POINT") + ": " + ResTools.GetTextResource("IDS_PLAYER_SOME_PREV"));
             this.sceneCutEditorToolTip.SetToolTip(inPrevFrameButton, ResTools.GetTextResource("IDS_WORD_IN_POINT") + ": " + ResTools.GetTextResource("IDS_PLAYER_FRAME_PREV"));
-            // Unlike the seek and out groups, the in group puts the forward-skip tip under this
-            // check too, so with a step above 1 the in forward-skip button gets no tooltip.
+            this.sceneCutEditorToolTip.SetToolTip(inForwardSkipButton, ResTools.GetTextResource("IDS_WORD_IN_POINT") + ": " + ResTools.GetTextResource("IDS_PLAYER_SOME_NEXT"));
             if (EditFrameUnit <= 1) {
-                this.sceneCutEditorToolTip.SetToolTip(inForwardSkipButton, ResTools.GetTextResource("IDS_WORD_IN_POINT") + ": " + ResTools.GetTextResource("IDS_PLAYER_SOME_NEXT"));
                 this.sceneCutEditorToolTip.SetToolTip(inNextFrameButton, ResTools.GetTextResource("IDS_WORD_IN_POINT") + ": " + ResTools.GetTextResource("IDS_PLAYER_FRAME_NEXT"));
             }
 

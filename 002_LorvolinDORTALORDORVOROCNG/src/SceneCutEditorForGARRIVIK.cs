@@ -39,9 +39,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // Ten fixed decimals give enough digits for Substring to cut n of them without
             // rounding; n above 10 would run past the string end and throw.
             sizestr = nsize.ToString("0.0000000000");
-            // IndexOf looks for '.', so a culture whose decimal separator differs yields -1 and
-            // the full ten-decimal string is kept.
-            int s_index = sizestr.IndexOf('.');
+            // IndexOf looks for the culture's decimal separator, which ToString wrote.
+            int s_index = sizestr.IndexOf(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, StringComparison.Ordinal);
             if (s_index >= 0)
             {
                 // Plain bytes are shown as a whole number; scaled sizes keep exactly n decimals,

@@ -78,8 +78,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 				    }
 			    }
 
-			    // When no folder matches, CurrentUICulture is left as the last candidate assigned
-			    // in the loop.
+			    // When no folder matches, the user's own UI culture is put back.
+			    System.Threading.Thread.CurrentThread.CurrentUICulture = curCultureInfo;
 			    if (newCultureInfo != null)
 			    {		
 					    //カレントスレッドのカルチャのプロパティに値を格納

@@ -30,6 +30,7 @@ internal class String2TCHAR
 	private void FreeBuffer()
 	{
 		Marshal.FreeHGlobal(ptr);
+		ptr = IntPtr.Zero;
 	}
 
 	public unsafe char* ToTCHAR()
@@ -848,6 +849,11 @@ public class DoubleBufferingPanel: Panel
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
 		{
+			// Enabling twice would save the enabled styles as the originals.
+			if (value && _doubleBufferEnabled)
+			{
+				return;
+			}
 			_doubleBufferEnabled = value;
 			if (_doubleBufferEnabled)
 			{
@@ -1133,9 +1139,9 @@ internal class ResTools
 				{
 					break;
 				}
-				// Removes the '%' and the character after it before inserting the slot, so the
-				// next IndexOf cannot find the same marker again.
-				strCopy = strCopy.Remove(index, 2);
+				// Removes the '%' and the character after it (none for a '%' at the end) before
+				// inserting the slot, so the next IndexOf cannot find the same marker again.
+				strCopy = strCopy.Remove(index, Math.Min(2, strCopy.Length - index));
 				int ident_2 = identifier;
 				identifier = identifier + 1;
 				strCopy = strCopy.Insert(index, "{" + string.Format("{0}", ident_2) + "}");
@@ -1297,8 +1303,8 @@ internal class ResTools
 	{
 		string mmessageResource = null;
 		// The resource text must contain as many slots as arguments are passed. Otherwise
-		// string.Format throws.
-		mmessageResource = string.Format(ResTools.GetTextResource(errCode), arg0);
+		// string.Format throws. A missing text leaves only the code line.
+		mmessageResource = string.Format(ResTools.GetTextResource(errCode) ?? "", arg0);
 		ResTools.ShowErrorMessage(owner, isError, mmessageResource, errCode, customCode);
 	}
 
@@ -1314,7 +1320,7 @@ internal class ResTools
 	public static void ShowErrorMessage2(Form owner, [MarshalAs(UnmanagedType.U1)] bool isError, uint errCode, string customCode, object arg0, object arg1)
 	{
 		string mmessageResource = null;
-		mmessageResource = string.Format(ResTools.GetTextResource(errCode), arg0, arg1);
+		mmessageResource = string.Format(ResTools.GetTextResource(errCode) ?? "", arg0, arg1);
 		ResTools.ShowErrorMessage(owner, isError, mmessageResource, errCode, customCode);
 	}
 
@@ -1330,7 +1336,7 @@ internal class ResTools
 	public static void ShowErrorMessage3(Form owner, [MarshalAs(UnmanagedType.U1)] bool isError, uint errCode, string customCode, object arg0, object arg1, object arg2)
 	{
 		string mmessageResource = null;
-		mmessageResource = string.Format(ResTools.GetTextResource(errCode), arg0, arg1, arg2);
+		mmessageResource = string.Format(ResTools.GetTextResource(errCode) ?? "", arg0, arg1, arg2);
 		ResTools.ShowErrorMessage(owner, isError, mmessageResource, errCode, customCode);
 	}
 
@@ -1433,7 +1439,7 @@ internal class ResTools
 	public static void ShowInformationMessage1(Form owner, uint infoCode, object arg0)
 	{
 		string mmessageResource = null;
-		mmessageResource = string.Format(ResTools.GetTextResource(infoCode), arg0);
+		mmessageResource = string.Format(ResTools.GetTextResource(infoCode) ?? "", arg0);
 		ResTools.ShowInformationMessage(owner, mmessageResource);
 	}
 
