@@ -4,19 +4,18 @@ using System.Runtime.InteropServices;
 internal partial class DataChannel : IDataChannel
 {
 	/// <summary>
-	/// Native channel pointer, released through a() on disposal.
+	/// Native channel pointer, released through FreeNative() on disposal.
 	/// </summary>
-	private unsafe asq* nativeChannel;
+	private unsafe NativeDataChannel* nativeChannel;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	public virtual unsafe ushort GetCount()
 	{
-		ushort result = (ushort)this.nativeChannel->Entries.Count;
-		return result;
+		return (ushort)this.nativeChannel->Entries.Count;
 	}
 
 	/// <summary>
@@ -28,21 +27,21 @@ internal partial class DataChannel : IDataChannel
 	}
 
 	/// <summary>
-	/// Either value of flag reaches a(); true just routes through ReleaseResources.
+	/// Either value of flag reaches FreeNative(); true just routes through ReleaseResources.
 	/// </summary>
-	protected virtual void Dispose10([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose10(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

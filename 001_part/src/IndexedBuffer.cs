@@ -4,23 +4,22 @@ using System.Runtime.InteropServices;
 internal partial class IndexedBuffer : IIndexedBuffer
 {
 	/// <summary>
-	/// Three native pointers are held here, and releasing them is left to the single call to a().
+	/// Three native pointers are held here, and releasing them is left to the single call to FreeNative().
 	/// </summary>
-	private unsafe bgg* nativeBuffer;
+	private unsafe NativeIndexedBuffer* nativeBuffer;
 
-	private unsafe va* nativeIndex;
+	private unsafe NativeFrameIndex* nativeIndex;
 
-	private unsafe a0f* nativeData;
+	private unsafe NativeBufferData* nativeData;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	public virtual unsafe ushort GetPriority()
 	{
-		ushort result = this.nativeBuffer->Priority;
-		return result;
+		return this.nativeBuffer->Priority;
 	}
 
 	/// <summary>
@@ -32,21 +31,21 @@ internal partial class IndexedBuffer : IIndexedBuffer
 	}
 
 	/// <summary>
-	/// Both paths end in a(), so all three pointers go through the same release.
+	/// Both paths end in FreeNative(), so all three pointers go through the same release.
 	/// </summary>
-	protected virtual void Dispose5([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose5(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

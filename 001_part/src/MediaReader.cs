@@ -4,19 +4,18 @@ using System.Runtime.InteropServices;
 internal partial class MediaReader : IMediaReader
 {
 	/// <summary>
-	/// Native reader pointer, released through a() when the object is disposed.
+	/// Native reader pointer, released through FreeNative() when the object is disposed.
 	/// </summary>
-	private unsafe a07* nativeReader;
+	private unsafe NativeMediaReader* nativeReader;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	public virtual unsafe ushort GetCount()
 	{
-		ushort result = (ushort)this.nativeReader->Dates.Count;
-		return result;
+		return (ushort)this.nativeReader->Dates.Count;
 	}
 
 	/// <summary>
@@ -28,21 +27,21 @@ internal partial class MediaReader : IMediaReader
 	}
 
 	/// <summary>
-	/// Either value of flag reaches a(); true only adds the ReleaseResources step.
+	/// Either value of flag reaches FreeNative(); true only adds the ReleaseResources step.
 	/// </summary>
-	protected virtual void Dispose4([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose4(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -3,9 +3,9 @@ using System.Runtime.InteropServices;
 
 public class NativeBuffer : IDisposable
 {
-	private unsafe r0* nativeObject;
+	private unsafe NativeMemory* nativeObject;
 
-	internal unsafe NativeBuffer(r0* buffer)
+	internal unsafe NativeBuffer(NativeMemory* buffer)
 	{
 		this.nativeObject = buffer;
 	}
@@ -17,16 +17,16 @@ public class NativeBuffer : IDisposable
 
 	/// <summary>
 	/// Clearing the field after the release means a second call finds null and never calls
-	/// Module1.a twice for one pointer.
+	/// Module1.DeleteNativeMemory twice for one pointer.
 	/// </summary>
 	private unsafe void FreeNative()
 	{
 		if (this.nativeObject != null)
 		{
-			r0* ptr = this.nativeObject;
+			NativeMemory* ptr = this.nativeObject;
 			if (ptr != null)
 			{
-				Module1.a(ptr, 1u);
+				Module1.DeleteNativeMemory(ptr, 1u);
 			}
 			this.nativeObject = null;
 		}
@@ -35,7 +35,7 @@ public class NativeBuffer : IDisposable
 	/// <summary>
 	/// Both paths end in FreeNative, which is safe to repeat because it nulls the field.
 	/// </summary>
-	protected virtual void Dispose7([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
@@ -47,7 +47,7 @@ public class NativeBuffer : IDisposable
 
 	public void Dispose()
 	{
-		this.Dispose7(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

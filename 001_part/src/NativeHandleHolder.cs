@@ -3,31 +3,30 @@ using System.Runtime.InteropServices;
 
 internal partial class NativeHandleHolder : asp
 {
-	protected unsafe bjk* nativePointer;
+	protected unsafe NativeHolder* nativePointer;
 
 	/// <summary>
 	/// Returns the stored pointer as is.
 	/// </summary>
-	public unsafe bjk* GetNativePointer()
+	public unsafe NativeHolder* GetNativePointer()
 	{
-		bjk* result = this.nativePointer;
-		return result;
+		return this.nativePointer;
 	}
 
 	/// <summary>
-	/// Unlike the other wrappers, a false flag releases nothing; only the explicit path calls a().
+	/// Unlike the other wrappers, a false flag releases nothing; only the explicit path calls FreeNative().
 	/// </summary>
-	protected virtual void Dispose8([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
-			this.a();
+			this.FreeNative();
 		}
 	}
 
 	public void Dispose()
 	{
-		this.Dispose8(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

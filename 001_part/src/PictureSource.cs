@@ -3,30 +3,30 @@ using System.Runtime.InteropServices;
 
 internal partial class PictureSource : IPictureSource
 {
-	private unsafe amc* nativeSource;
+	private unsafe NativePictureSource* nativeSource;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	/// <summary>
-	/// Both the explicit and the non-explicit path end in a(), so the native source is released
-	/// either way.
+	/// Both the explicit and the non-explicit path end in FreeNative(), so the native source is
+	/// released either way.
 	/// </summary>
-	protected virtual void Dispose6([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose6(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -9,7 +9,7 @@ internal static class Records
 	/// <summary>
 	/// Reads up to count records from index into items; count comes back as the number read.
 	/// </summary>
-	internal static void Read(tbl table, Type type, int index, ValueType[] items, ref uint count)
+	internal static void Read(RecordTable table, Type type, int index, ValueType[] items, ref uint count)
 	{
 		uint n = 0;
 		for (; n < count && n < items.Length && index + n < table.Count; n++)

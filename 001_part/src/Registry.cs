@@ -3,29 +3,29 @@ using System.Runtime.InteropServices;
 
 internal partial class Registry : IRegistry
 {
-	private unsafe bjp* nativeRegistry;
+	private unsafe NativeRegistry* nativeRegistry;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	/// <summary>
-	/// Both branches reach a(), so the native registry is released whichever path runs.
+	/// Both branches reach FreeNative(), so the native registry is released whichever path runs.
 	/// </summary>
-	protected virtual void Dispose2([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose2(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -4,13 +4,13 @@ using System.Runtime.InteropServices;
 internal partial class SessionContext : IDeviceContext
 {
 	/// <summary>
-	/// Native context held by this instance, which disposal releases through a().
+	/// Native context held by this instance, which disposal releases through FreeNative().
 	/// </summary>
-	private unsafe afw* nativeContext;
+	private unsafe NativeContext* nativeContext;
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	public virtual unsafe void SetMode(int mode)
@@ -20,28 +20,26 @@ internal partial class SessionContext : IDeviceContext
 
 	public virtual unsafe int ReadValue(uint key)
 	{
-		int result = this.nativeContext->Value(key);
-		return result;
+		return this.nativeContext->Value(key);
 	}
 
 	public virtual unsafe int ReadStatus(int index)
 	{
-		int result = *(int*)this.nativeContext->Status[index];
-		return result;
+		return *(int*)this.nativeContext->Status[index];
 	}
 
 	/// <summary>
-	/// Both branches end in a(); the true branch goes through ReleaseResources, so the explicit and
-	/// finalizer paths reach the same native release.
+	/// Both branches end in FreeNative(); the true branch goes through ReleaseResources, so the
+	/// explicit and finalizer paths reach the same native release.
 	/// </summary>
-	protected virtual void Dispose3([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	/// <summary>
@@ -50,7 +48,7 @@ internal partial class SessionContext : IDeviceContext
 	/// </summary>
 	public void Dispose()
 	{
-		this.Dispose3(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

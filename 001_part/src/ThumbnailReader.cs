@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 
 internal partial class ThumbnailReader : IThumbnailReader
 {
-	private unsafe m* nativeReader;
+	private unsafe NativeThumbnailReader* nativeReader;
 
-	private unsafe mc* nativeSource;
+	private unsafe NativeThumbnailSource* nativeSource;
 
 	/// <summary>
 	/// Keyed by thumbnail index; GetThumbInfo answers only for keys present here.
@@ -15,7 +15,7 @@ internal partial class ThumbnailReader : IThumbnailReader
 
 	private void ReleaseResources()
 	{
-		this.a();
+		this.FreeNative();
 	}
 
 	/// <summary>
@@ -24,29 +24,27 @@ internal partial class ThumbnailReader : IThumbnailReader
 	/// </summary>
 	public virtual ValueType GetThumbInfo(int n)
 	{
-		ValueType result;
 		ThumbnailInfo info;
 		if (!this.thumbInfos.TryGetValue(n, out info))
 		{
 			throw new ThumbnailException("ThumbnailCLI::GetThumbInfo", -2147024809, null);
 		}
-		result = info;
-		return result;
+		return info;
 	}
 
-	protected virtual void Dispose9([MarshalAs(UnmanagedType.U1)] bool flag)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
 	{
 		if (flag)
 		{
 			this.ReleaseResources();
 			return;
 		}
-		this.a();
+		this.FreeNative();
 	}
 
 	public void Dispose()
 	{
-		this.Dispose9(true);
+		this.Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 }

@@ -12,8 +12,9 @@ using System.Text.RegularExpressions;
 /// library are not rebuilt. A folder of image files stands for the camera's card: creating the
 /// device reads each file (sorted by name) into the device's records, written in unmanaged memory
 /// in the native layouts the structs of 001_part/src give. The native objects the wrappers hold
-/// (afw context, amc picture source, a07 media reader, asq data channel, bgg/va/a0f indexed buffer,
-/// m/mc thumbnail reader and source, bjp registry, bjk holder, r0 buffer) are unmanaged structs
+/// (NativeContext, NativePictureSource, NativeMediaReader, NativeDataChannel, NativeIndexedBuffer
+/// with NativeFrameIndex and NativeBufferData, NativeThumbnailReader and NativeThumbnailSource,
+/// NativeRegistry, NativeHolder, and NativeMemory behind NativeBuffer) are unmanaged structs
 /// pointing at those records. Per picture: its frames are the items (grouped by frame dimension),
 /// its palette the entries, its thumbnail fits 160x120 as 32-bit ARGB pixels, and the number in its
 /// file name is its picture id. LiveObjects counts native objects handed out and not yet deleted.
@@ -34,8 +35,8 @@ public sealed unsafe class CameraDevice
 	private readonly int kilobytes, current;
 	private readonly ushort[] kinds, numbers;
 	private readonly Quad[] bounds;
-	private readonly tbl entries, ids, thumbs, dates, status, layouts, infos, exts, headers, settings, summaries, box, cardHeader;
-	private readonly tbl[] palettes, starts, items, marks, stamps;
+	private readonly RecordTable entries, ids, thumbs, dates, status, layouts, infos, exts, headers, settings, summaries, box, cardHeader;
+	private readonly RecordTable[] palettes, starts, items, marks, stamps;
 
 	public CameraDevice(string folder)
 	{
@@ -44,11 +45,11 @@ public sealed unsafe class CameraDevice
 		this.files = Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).ToArray();
 		this.name = (char*)Marshal.StringToHGlobalUni(new DirectoryInfo(folder).Name);
 		int n = this.files.Length;
-		var fe = new FileEntry[n]; var ti = new ThumbnailInfo[n]; var db = new DateBlock[n]; var la = new lay[n];
+		var fe = new FileEntry[n]; var ti = new ThumbnailInfo[n]; var db = new DateBlock[n]; var la = new NativeLayout[n];
 		var ii = new ImageInfo[n]; var ei = new ExtendedInfo[n]; var th = new ThumbnailHeader[n];
 		var sb = new SettingsBlock[n]; var tc = new TripleCounter[n];
 		this.kinds = new ushort[n]; this.numbers = new ushort[n]; this.bounds = new Quad[n];
-		this.palettes = new tbl[n]; this.starts = new tbl[n]; this.items = new tbl[n]; this.marks = new tbl[n]; this.stamps = new tbl[n];
+		this.palettes = new RecordTable[n]; this.starts = new RecordTable[n]; this.items = new RecordTable[n]; this.marks = new RecordTable[n]; this.stamps = new RecordTable[n];
 		var blob = new MemoryStream();
 		long total = 0;
 		for (int i = 0; i < n; i++)
@@ -96,11 +97,11 @@ public sealed unsafe class CameraDevice
 					tcs[k] = new TimeCode { Value = k, Zone = new sbyte[5], Start = start, Duration = ce[k].Time, Rate = 100 };
 				}
 				Color[] palette = img.Palette.Entries;
-				this.palettes[i] = tbl.Of(palette.Select(c => new Handle { Value = (uint)c.ToArgb() }).ToArray());
-				this.starts[i] = tbl.Of(first);
-				this.items[i] = tbl.Of(frames);
-				this.marks[i] = tbl.Of(ce);
-				this.stamps[i] = tbl.Of(tcs);
+				this.palettes[i] = RecordTable.Of(palette.Select(c => new Handle { Value = (uint)c.ToArgb() }).ToArray());
+				this.starts[i] = RecordTable.Of(first);
+				this.items[i] = RecordTable.Of(frames);
+				this.marks[i] = RecordTable.Of(ce);
+				this.stamps[i] = RecordTable.Of(tcs);
 				ii[i] = new ImageInfo { Version = 1, Kind = kind, Size = (uint)bytes.Length, Offset = (int)total, Format = (ushort)bpp, Flags = ro, Attribute = (byte)first[1], Name = Fixed(file.Name.ToCharArray(), 25), Id = MD5.Create().ComputeHash(bytes) };
 				ei[i] = new ExtendedInfo { Kind = (byte)kind, Id = this.numbers[i], Offset = ti[i].Offset, Flags = ro, Size = (uint)(w * h * 4) };
 				th[i] = new ThumbnailHeader { Version = 1, Kind = kind, Data = Fixed(bytes, 32), Width = img.Width, Height = img.Height, OffsetX = x, OffsetY = y, Format = (ushort)bpp, Flags = ro, Attribute = (byte)first[1], Path = Fixed(file.FullName.ToCharArray(), 256) };
@@ -125,13 +126,13 @@ public sealed unsafe class CameraDevice
 		this.current = n == 0 ? 0 : Enumerable.Range(0, n).OrderBy(i => File.GetLastWriteTimeUtc(this.files[i])).Last();
 		this.pixels = (byte*)Marshal.AllocHGlobal((int)blob.Length + 1);
 		Marshal.Copy(blob.ToArray(), 0, (IntPtr)this.pixels, (int)blob.Length);
-		this.entries = tbl.Of(fe); this.thumbs = tbl.Of(ti); this.dates = tbl.Of(db); this.layouts = tbl.Of(la);
-		this.infos = tbl.Of(ii); this.exts = tbl.Of(ei); this.headers = tbl.Of(th); this.settings = tbl.Of(sb); this.summaries = tbl.Of(tc);
-		this.ids = tbl.Of(this.numbers);
-		this.status = tbl.Of(new int[n]);
+		this.entries = RecordTable.Of(fe); this.thumbs = RecordTable.Of(ti); this.dates = RecordTable.Of(db); this.layouts = RecordTable.Of(la);
+		this.infos = RecordTable.Of(ii); this.exts = RecordTable.Of(ei); this.headers = RecordTable.Of(th); this.settings = RecordTable.Of(sb); this.summaries = RecordTable.Of(tc);
+		this.ids = RecordTable.Of(this.numbers);
+		this.status = RecordTable.Of(new int[n]);
 		this.Refresh();
-		this.box = tbl.Of(new[] { Layout(0, 0, BoxWidth, BoxHeight) });
-		this.cardHeader = tbl.Of(new[] { new ThumbnailHeader { Version = 1, Data = new byte[32], Width = BoxWidth, Height = BoxHeight, Format = 32, Path = Fixed(Path.GetFullPath(folder).ToCharArray(), 256) } });
+		this.box = RecordTable.Of(new[] { Layout(0, 0, BoxWidth, BoxHeight) });
+		this.cardHeader = RecordTable.Of(new[] { new ThumbnailHeader { Version = 1, Data = new byte[32], Width = BoxWidth, Height = BoxHeight, Format = 32, Path = Fixed(Path.GetFullPath(folder).ToCharArray(), 256) } });
 	}
 
 	private static T[] Fixed<T>(T[] a, int length)
@@ -140,9 +141,9 @@ public sealed unsafe class CameraDevice
 		return a;
 	}
 
-	private static lay Layout(int left, int top, int right, int bottom)
+	private static NativeLayout Layout(int left, int top, int right, int bottom)
 	{
-		return new lay
+		return new NativeLayout
 		{
 			Points = new ShortQuad { X1 = (ushort)left, Y1 = (ushort)top, X2 = (ushort)right, Y2 = (ushort)top, X3 = (ushort)right, Y3 = (ushort)bottom, X4 = (ushort)left, Y4 = (ushort)bottom },
 			Bounds = new Quad { Left = left, Top = top, Right = right, Bottom = bottom }
@@ -162,31 +163,31 @@ public sealed unsafe class CameraDevice
 		return Directory.Exists(this.folder) ? 1 : 0;
 	}
 
-	internal afw* NewContext() => Native.New(new afw { Device = this.self, Name = this.name, State = this.Refresh(), Current = this.current, Count = this.files.Length, Kilobytes = this.kilobytes, Status = this.status });
+	internal NativeContext* NewContext() => Native.New(new NativeContext { Device = this.self, Name = this.name, State = this.Refresh(), Current = this.current, Count = this.files.Length, Kilobytes = this.kilobytes, Status = this.status });
 
-	internal amc* NewSource() => Native.New(new amc { Format = 32, Version = 1, Entries = this.entries, Ids = this.ids, Header = this.cardHeader[0], Layout = this.box[0] });
+	internal NativePictureSource* NewSource() => Native.New(new NativePictureSource { Format = 32, Version = 1, Entries = this.entries, Ids = this.ids, Header = this.cardHeader[0], Layout = this.box[0] });
 
-	internal a07* NewMediaReader() => Native.New(new a07 { Ids = this.ids, Dates = this.dates });
+	internal NativeMediaReader* NewMediaReader() => Native.New(new NativeMediaReader { Ids = this.ids, Dates = this.dates });
 
-	internal asq* NewChannel(int i) => Native.New(new asq { Entries = this.palettes[i], Starts = this.starts[i], Items = this.items[i], Infos = this.infos.Slice(i), Exts = this.exts.Slice(i), Header = this.headers[i], Layout = this.layouts[i], Layouts = this.layouts });
+	internal NativeDataChannel* NewChannel(int i) => Native.New(new NativeDataChannel { Entries = this.palettes[i], Starts = this.starts[i], Items = this.items[i], Infos = this.infos.Slice(i), Exts = this.exts.Slice(i), Header = this.headers[i], Layout = this.layouts[i], Layouts = this.layouts });
 
-	internal bgg* NewBuffer(int i) => Native.New(new bgg { Kind = this.kinds[i], Priority = this.numbers[i], Bounds = this.bounds[i], Header = this.settings[i], Summary = this.summaries[i] });
+	internal NativeIndexedBuffer* NewBuffer(int i) => Native.New(new NativeIndexedBuffer { Kind = this.kinds[i], Priority = this.numbers[i], Bounds = this.bounds[i], Header = this.settings[i], Summary = this.summaries[i] });
 
-	internal va* NewIndex(int i) => Native.New(new va { Frames = this.items[i].Slice(0, *(int*)this.starts[i][1]), Marks = this.marks[i], Stamps = this.stamps[i] });
+	internal NativeFrameIndex* NewIndex(int i) => Native.New(new NativeFrameIndex { Frames = this.items[i].Slice(0, *(int*)this.starts[i][1]), Marks = this.marks[i], Stamps = this.stamps[i] });
 
-	internal a0f* NewData(int i) => Native.New(new a0f { Entries = this.palettes[i], Starts = this.starts[i], Items = this.items[i] });
+	internal NativeBufferData* NewData(int i) => Native.New(new NativeBufferData { Entries = this.palettes[i], Starts = this.starts[i], Items = this.items[i] });
 
-	internal m* NewThumbReader() => Native.New(new m { Device = this.self });
+	internal NativeThumbnailReader* NewThumbReader() => Native.New(new NativeThumbnailReader { Device = this.self });
 
-	internal tbl Thumbs => this.thumbs;
+	internal RecordTable Thumbs => this.thumbs;
 
-	internal mc* NewThumbSource() => Native.New(new mc { Pixels = this.pixels });
+	internal NativeThumbnailSource* NewThumbSource() => Native.New(new NativeThumbnailSource { Pixels = this.pixels });
 
-	internal bjp* NewRegistry() => Native.New(new bjp { Items = (reg*)Marshal.AllocHGlobal(1) });
+	internal NativeRegistry* NewRegistry() => Native.New(new NativeRegistry { Items = (RegistryEntry*)Marshal.AllocHGlobal(1) });
 
-	internal bjk* NewHolder() => Native.New(new bjk { Device = this.self });
+	internal NativeHolder* NewHolder() => Native.New(new NativeHolder { Device = this.self });
 
-	internal r0* NewNativeBuffer(int size) => Native.New(new r0 { Data = (byte*)Marshal.AllocHGlobal(size), Size = size });
+	internal NativeMemory* NewNativeBuffer(int size) => Native.New(new NativeMemory { Data = (byte*)Marshal.AllocHGlobal(size), Size = size });
 }
 
 /// <summary>
@@ -212,7 +213,7 @@ internal static unsafe class Native
 /// <summary>
 /// A native record table: Count records of Size bytes each.
 /// </summary>
-internal unsafe struct tbl
+internal unsafe struct RecordTable
 {
 	public int Count;
 	public int Size;
@@ -220,12 +221,12 @@ internal unsafe struct tbl
 
 	public IntPtr this[int i] => (IntPtr)(this.Data + i * this.Size);
 
-	public tbl Slice(int start, int count = 1) => new tbl { Count = count, Size = this.Size, Data = this.Data + start * this.Size };
+	public RecordTable Slice(int start, int count = 1) => new RecordTable { Count = count, Size = this.Size, Data = this.Data + start * this.Size };
 
-	public static tbl Of<T>(T[] records)
+	public static RecordTable Of<T>(T[] records)
 	{
 		int size = Marshal.SizeOf(typeof(T));
-		var t = new tbl { Count = records.Length, Size = size, Data = (byte*)Marshal.AllocHGlobal(size * records.Length + 1) };
+		var t = new RecordTable { Count = records.Length, Size = size, Data = (byte*)Marshal.AllocHGlobal(size * records.Length + 1) };
 		Marshal.Copy(new byte[size * records.Length], 0, (IntPtr)t.Data, size * records.Length);
 		for (int i = 0; i < records.Length; i++)
 		{
@@ -235,36 +236,36 @@ internal unsafe struct tbl
 	}
 }
 
-internal struct lay
+internal struct NativeLayout
 {
 	public ShortQuad Points;
 	public Quad Bounds;
 }
 
-internal unsafe struct afw
+internal unsafe struct NativeContext
 {
 	public IntPtr Device;
 	public char* Name;
 	public int State, Mode, Current, Count, Kilobytes;
-	public tbl Status;
+	public RecordTable Status;
 
 	private CameraDevice Dev => (CameraDevice)GCHandle.FromIntPtr(this.Device).Target;
 
-	public amc* Source() => this.Dev.NewSource();
+	public NativePictureSource* Source() => this.Dev.NewSource();
 
-	public a07* MediaReader() => this.Dev.NewMediaReader();
+	public NativeMediaReader* MediaReader() => this.Dev.NewMediaReader();
 
-	public asq* Channel(int i) => this.Dev.NewChannel(i);
+	public NativeDataChannel* Channel(int i) => this.Dev.NewChannel(i);
 
-	public bgg* Buffer(int i) => this.Dev.NewBuffer(i);
+	public NativeIndexedBuffer* Buffer(int i) => this.Dev.NewBuffer(i);
 
-	public va* Index(int i) => this.Dev.NewIndex(i);
+	public NativeFrameIndex* Index(int i) => this.Dev.NewIndex(i);
 
-	public a0f* Data(int i) => this.Dev.NewData(i);
+	public NativeBufferData* Data(int i) => this.Dev.NewData(i);
 
-	public m* ThumbReader() => this.Dev.NewThumbReader();
+	public NativeThumbnailReader* ThumbReader() => this.Dev.NewThumbReader();
 
-	public mc* ThumbSource() => this.Dev.NewThumbSource();
+	public NativeThumbnailSource* ThumbSource() => this.Dev.NewThumbSource();
 
 	public void Refresh() => this.State = this.Dev.Refresh();
 
@@ -274,25 +275,25 @@ internal unsafe struct afw
 	public int Value(uint key) => key == 0 ? this.Mode : key == 1 ? this.Count : key == 2 ? this.Kilobytes : 0;
 }
 
-internal struct amc
+internal struct NativePictureSource
 {
 	public ushort Format, Version;
-	public tbl Entries, Ids;
+	public RecordTable Entries, Ids;
 	public IntPtr Header, Layout;
 }
 
-internal struct a07
+internal struct NativeMediaReader
 {
-	public tbl Ids, Dates;
+	public RecordTable Ids, Dates;
 }
 
-internal struct asq
+internal struct NativeDataChannel
 {
-	public tbl Entries, Starts, Items, Infos, Exts, Layouts;
+	public RecordTable Entries, Starts, Items, Infos, Exts, Layouts;
 	public IntPtr Header, Layout;
 }
 
-internal struct bgg
+internal struct NativeIndexedBuffer
 {
 	public int Kind;
 	public ushort Priority;
@@ -300,39 +301,39 @@ internal struct bgg
 	public IntPtr Header, Summary;
 }
 
-internal struct va
+internal struct NativeFrameIndex
 {
-	public tbl Frames, Marks, Stamps;
+	public RecordTable Frames, Marks, Stamps;
 }
 
-internal struct a0f
+internal struct NativeBufferData
 {
-	public tbl Entries, Starts, Items;
+	public RecordTable Entries, Starts, Items;
 }
 
-internal struct m
+internal struct NativeThumbnailReader
 {
 	public IntPtr Device, Owner;
-	public tbl Infos;
+	public RecordTable Infos;
 
 	public void Load() => this.Infos = ((CameraDevice)GCHandle.FromIntPtr(this.Device).Target).Thumbs;
 
-	public void Release() => this.Infos = default(tbl);
+	public void Release() => this.Infos = default(RecordTable);
 }
 
-internal unsafe struct mc
+internal unsafe struct NativeThumbnailSource
 {
 	public byte* Pixels;
 }
 
-internal unsafe struct reg
+internal unsafe struct RegistryEntry
 {
 	public char* Name;
 	public IntPtr Handle;
 	public void* Item;
 }
 
-internal unsafe struct bjp
+internal unsafe struct NativeRegistry
 {
 	/// <summary>
 	/// HRESULT_FROM_WIN32(ERROR_NOT_FOUND).
@@ -340,19 +341,19 @@ internal unsafe struct bjp
 	public const int NotFound = -2147023728;
 
 	public int Count;
-	public reg* Items;
+	public RegistryEntry* Items;
 
 	public void Attach(string name, IntPtr handle, void* item)
 	{
-		this.Items = (reg*)Marshal.ReAllocHGlobal((IntPtr)this.Items, (IntPtr)((this.Count + 1) * sizeof(reg)));
-		this.Items[this.Count++] = new reg { Name = (char*)Marshal.StringToHGlobalUni(name), Handle = handle, Item = item };
+		this.Items = (RegistryEntry*)Marshal.ReAllocHGlobal((IntPtr)this.Items, (IntPtr)((this.Count + 1) * sizeof(RegistryEntry)));
+		this.Items[this.Count++] = new RegistryEntry { Name = (char*)Marshal.StringToHGlobalUni(name), Handle = handle, Item = item };
 	}
 
 	public int Detach(string name, IntPtr handle, void* item)
 	{
 		for (int i = 0; i < this.Count; i++)
 		{
-			reg* r = this.Items + i;
+			RegistryEntry* r = this.Items + i;
 			if (r->Handle == handle && r->Item == item && Marshal.PtrToStringUni((IntPtr)r->Name) == name)
 			{
 				Marshal.FreeHGlobal((IntPtr)r->Name);
@@ -363,7 +364,7 @@ internal unsafe struct bjp
 		return NotFound;
 	}
 
-	public static void Delete(bjp* p)
+	public static void Delete(NativeRegistry* p)
 	{
 		for (int i = 0; i < p->Count; i++)
 		{
@@ -374,12 +375,12 @@ internal unsafe struct bjp
 	}
 }
 
-internal struct bjk
+internal struct NativeHolder
 {
 	public IntPtr Device;
 }
 
-internal unsafe struct r0
+internal unsafe struct NativeMemory
 {
 	public byte* Data;
 	public int Size;
@@ -388,9 +389,9 @@ internal unsafe struct r0
 internal static unsafe class Module1
 {
 	/// <summary>
-	/// r0's deleting destructor: frees the buffer, and the object itself when flags has bit 0.
+	/// NativeMemory's deleting destructor: frees the buffer, and the object itself when flags has bit 0.
 	/// </summary>
-	internal static void a(r0* p, uint flags)
+	internal static void DeleteNativeMemory(NativeMemory* p, uint flags)
 	{
 		Marshal.FreeHGlobal((IntPtr)p->Data);
 		if ((flags & 1) != 0)

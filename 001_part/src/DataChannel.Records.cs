@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal partial class DataChannel
 {
-	internal unsafe DataChannel(asq* channel)
+	internal unsafe DataChannel(NativeDataChannel* channel)
 	{
 		this.nativeChannel = channel;
 	}
@@ -59,7 +59,7 @@ internal partial class DataChannel
 		Records.Layout(this.nativeChannel->Layouts[index], ref points, ref bounds);
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeChannel != null)
 		{

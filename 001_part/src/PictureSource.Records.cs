@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal partial class PictureSource
 {
-	internal unsafe PictureSource(amc* source)
+	internal unsafe PictureSource(NativePictureSource* source)
 	{
 		this.nativeSource = source;
 	}
@@ -53,7 +53,7 @@ internal partial class PictureSource
 		Records.Read(this.nativeSource->Entries, typeof(FileEntry), index, items, ref count);
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeSource != null)
 		{

@@ -2,7 +2,7 @@ using System;
 
 internal partial class MediaReader
 {
-	internal unsafe MediaReader(a07* reader)
+	internal unsafe MediaReader(NativeMediaReader* reader)
 	{
 		this.nativeReader = reader;
 	}
@@ -22,7 +22,7 @@ internal partial class MediaReader
 		return ushort.MaxValue;
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeReader != null)
 		{

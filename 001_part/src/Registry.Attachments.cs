@@ -3,7 +3,7 @@ using Lorvolin.Core;
 
 internal partial class Registry
 {
-	internal unsafe Registry(bjp* registry)
+	internal unsafe Registry(NativeRegistry* registry)
 	{
 		this.nativeRegistry = registry;
 	}
@@ -59,11 +59,11 @@ internal partial class Registry
 		}
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeRegistry != null)
 		{
-			bjp.Delete(this.nativeRegistry);
+			NativeRegistry.Delete(this.nativeRegistry);
 			this.nativeRegistry = null;
 		}
 	}

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal partial class IndexedBuffer
 {
-	internal unsafe IndexedBuffer(bgg* buffer, va* index, a0f* data)
+	internal unsafe IndexedBuffer(NativeIndexedBuffer* buffer, NativeFrameIndex* index, NativeBufferData* data)
 	{
 		this.nativeBuffer = buffer;
 		this.nativeIndex = index;
@@ -79,7 +79,7 @@ internal partial class IndexedBuffer
 		return Marshal.PtrToStructure<TripleCounter>(this.nativeBuffer->Summary);
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeBuffer != null)
 		{

@@ -1,11 +1,11 @@
 internal partial class NativeHandleHolder
 {
-	internal unsafe NativeHandleHolder(bjk* pointer)
+	internal unsafe NativeHandleHolder(NativeHolder* pointer)
 	{
 		this.nativePointer = pointer;
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativePointer != null)
 		{

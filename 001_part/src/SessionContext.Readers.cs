@@ -3,12 +3,12 @@ using System.Runtime.InteropServices;
 
 internal partial class SessionContext
 {
-	internal unsafe SessionContext(afw* context)
+	internal unsafe SessionContext(NativeContext* context)
 	{
 		this.nativeContext = context;
 	}
 
-	internal unsafe afw* GetNativePointer()
+	internal unsafe NativeContext* GetNativePointer()
 	{
 		return this.nativeContext;
 	}
@@ -58,7 +58,7 @@ internal partial class SessionContext
 		return this.nativeContext->State;
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeContext != null)
 		{

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 internal partial class ThumbnailReader
 {
-	internal unsafe ThumbnailReader(m* reader, mc* source)
+	internal unsafe ThumbnailReader(NativeThumbnailReader* reader, NativeThumbnailSource* source)
 	{
 		this.nativeReader = reader;
 		this.nativeSource = source;
@@ -41,7 +41,7 @@ internal partial class ThumbnailReader
 		this.thumbInfos.Clear();
 	}
 
-	private unsafe void a()
+	private unsafe void FreeNative()
 	{
 		if (this.nativeReader != null)
 		{
