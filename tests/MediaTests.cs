@@ -48,7 +48,7 @@ public class MediaTests : IDisposable
 
         long time = 10000000;
         HBITMAP__* bitmap = null;
-        Assert.Equal(0, Module1.cur(reader, ref time, 160, 90, ref bitmap));
+        Assert.Equal(0, Module1.StreamInfoReaderGetFrame(reader, ref time, 160, 90, ref bitmap));
         using (Image image = Image.FromHbitmap((IntPtr)bitmap))
         {
             Assert.Equal(new Size(160, 90), image.Size);
@@ -56,7 +56,7 @@ public class MediaTests : IDisposable
         Module1.DeleteObject(bitmap);
         // A time past the scene's end has no frame.
         time = 20000000;
-        Assert.NotEqual(0, Module1.cur(reader, ref time, 160, 90, ref bitmap));
+        Assert.NotEqual(0, Module1.StreamInfoReaderGetFrame(reader, ref time, 160, 90, ref bitmap));
 
         Module1.StreamInfoReaderWrapperDelete(reader, 1u);
         Module1.ContentInfoReaderWrapperDelete(scene, 1u);
@@ -80,7 +80,7 @@ public class MediaTests : IDisposable
         CContentInfoReaderWrapper* input = NewReader();
         Assert.Equal(0, Module1.ContentInfoReaderOpen(input, Path.Combine(dir, "list.cont")));
         Assert.Equal(2, Module1.ContentInfoReaderGetCount(input));
-        Assert.Equal(second, Module1.cvg(input, 1));
+        Assert.Equal(second, Module1.ContentInfoReaderGetRealFile(input, 1));
         long inTime = 0, outTime = 0;
         Module1.ContentInfoReaderGetElement(input, 0, ref inTime, ref outTime);
         Assert.Equal(new[] { 4000000L, 12000000L }, new[] { inTime, outTime });

@@ -65,7 +65,7 @@ public class SaveTests : IDisposable
         {
             long inTime = 0, outTime = 0;
             Module1.ContentInfoReaderGetElement(reader, n, ref inTime, ref outTime);
-            elements.Add((Module1.cvg(reader, n), inTime, outTime));
+            elements.Add((Module1.ContentInfoReaderGetRealFile(reader, n), inTime, outTime));
         }
         Module1.ContentInfoReaderWrapperDelete(reader, 1u);
         return elements;

@@ -44,8 +44,7 @@ internal partial class Module1 {
         return hiddenString;
     }
     internal static unsafe int IsEqualGUID(_GUID a, _GUID b) {
-        int result = ((*(long*)&a == *(long*)&b && *((long*)&a + 1) == *((long*)&b + 1)) ? 1 : 0);
-        return result;
+        return ((*(long*)&a == *(long*)&b && *((long*)&a + 1) == *((long*)&b + 1)) ? 1 : 0);
     }
     /// <summary>
     /// Frees the engine object whose handle the field holds, and zeroes the field.
@@ -56,19 +55,19 @@ internal partial class Module1 {
             *field = 0;
         }
     }
-    internal static unsafe void cut(CContentInfoWriterWrapper* wrapper) {
+    internal static unsafe void ContentInfoWriterRelease(CContentInfoWriterWrapper* wrapper) {
         ReleaseHandle((int*)wrapper);
     }
-    internal static unsafe void cxt(CContentInfoReaderWrapper* wrapper) {
+    internal static unsafe void ContentInfoReaderRelease(CContentInfoReaderWrapper* wrapper) {
         ReleaseHandle((int*)wrapper);
     }
-    internal static unsafe void cxv(CStreamInfoReaderWrapper* wrapper) {
+    internal static unsafe void StreamInfoReaderRelease(CStreamInfoReaderWrapper* wrapper) {
         ReleaseHandle((int*)((byte*)wrapper + 4));
     }
-    internal static unsafe void cyy(CContStreamPlayerWrapper* wrapper) {
+    internal static unsafe void ContStreamPlayerRelease(CContStreamPlayerWrapper* wrapper) {
         ReleaseHandle((int*)((byte*)wrapper + 4));
     }
-    internal static unsafe void cxo(CAVDM_DigestWrapper* wrapper) {
+    internal static unsafe void DigestRelease(CAVDM_DigestWrapper* wrapper) {
         ReleaseHandle((int*)((byte*)wrapper + 4));
     }
     internal static unsafe void* StreamCreatorWrapperDelete(CStreamCreatorWrapper* wrapper, uint flags) {
@@ -76,8 +75,7 @@ internal partial class Module1 {
         if ((flags & 1U) != 0U) {
             delete(wrapper);
         }
-        void* result = wrapper;
-        return result;
+        return wrapper;
     }
     /// <summary>
     /// Opens a .cont content info, or any other AV file as one element covering the whole file.
@@ -105,15 +103,13 @@ internal partial class Module1 {
         return 0;
     }
     internal static unsafe int ContentInfoReaderGetCount(CContentInfoReaderWrapper* wrapper) {
-        int result = HandleTable.Get<ContentInfo>(*(int*)wrapper).Elements.Count;
-        return result;
+        return HandleTable.Get<ContentInfo>(*(int*)wrapper).Elements.Count;
     }
     /// <summary>
     /// The real file of element n.
     /// </summary>
-    internal static unsafe string cvg(CContentInfoReaderWrapper* wrapper, int n) {
-        string result = HandleTable.Get<ContentInfo>(*(int*)wrapper).Elements[n].File;
-        return result;
+    internal static unsafe string ContentInfoReaderGetRealFile(CContentInfoReaderWrapper* wrapper, int n) {
+        return HandleTable.Get<ContentInfo>(*(int*)wrapper).Elements[n].File;
     }
     internal static unsafe int ContentInfoReaderGetElement(CContentInfoReaderWrapper* wrapper, int n, ref long inTime, ref long outTime) {
         ContentElement element = HandleTable.Get<ContentInfo>(*(int*)wrapper).Elements[n];
@@ -176,7 +172,7 @@ internal partial class Module1 {
     /// Creates the stream-info reader of the class ID. The _Stream reader reads the first real file
     /// as it is; the others read the content time of the content info.
     /// </summary>
-    internal static unsafe int cxc(CStreamInfoReaderWrapper* wrapper, _GUID clsid) {
+    internal static unsafe int StreamInfoReaderCreate(CStreamInfoReaderWrapper* wrapper, _GUID clsid) {
         if (IsEqualGUID(clsid, CLSID_StreamInfoReader_ContentInfo) == 0 && IsEqualGUID(clsid, CLSID_StreamInfoReader_Stream) == 0 && IsEqualGUID(clsid, CLSID_StreamInfoReader_ContFileStream) == 0) {
             return E_NOINTERFACE;
         }
@@ -219,7 +215,7 @@ internal partial class Module1 {
     /// The frame at the content time as a GDI bitmap of width x height. The caller frees it with
     /// DeleteObject.
     /// </summary>
-    internal static unsafe int cur(CStreamInfoReaderWrapper* wrapper, ref long time, uint width, uint height, ref HBITMAP__* bitmap) {
+    internal static unsafe int StreamInfoReaderGetFrame(CStreamInfoReaderWrapper* wrapper, ref long time, uint width, uint height, ref HBITMAP__* bitmap) {
         try {
             using (Bitmap frame = HandleTable.Get<StreamInfoReader>(*(int*)((byte*)wrapper + 4)).GetFrame(time, (int)width, (int)height)) {
                 bitmap = (HBITMAP__*)frame.GetHbitmap();
@@ -267,8 +263,7 @@ internal partial class Module1 {
         return 0;
     }
     internal static unsafe int DigestGetCount(CAVDM_DigestWrapper* wrapper) {
-        int result = HandleTable.Get<List<DigestMarker>>(*(int*)((byte*)wrapper + 4)).Count;
-        return result;
+        return HandleTable.Get<List<DigestMarker>>(*(int*)((byte*)wrapper + 4)).Count;
     }
     internal static unsafe int DigestGetItem(CAVDM_DigestWrapper* wrapper, int n, ref ushort type, ref ushort score, ref ushort cls, ref ulong inPoint, ref ulong outPoint, ref ushort fileNo) {
         DigestMarker marker = HandleTable.Get<List<DigestMarker>>(*(int*)((byte*)wrapper + 4))[n];

@@ -306,8 +306,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe char* wcsrchr(char* _Str, [MarshalAs(UnmanagedType.U2)] char _Ch) {
-        char* result = WcsRChr(_Str, _Ch);
-        return result;
+        return WcsRChr(_Str, _Ch);
     }
     /// <summary>
     /// The loader holds the module handle at offset 0 and a second value at offset 4. Both are
@@ -321,8 +320,7 @@ internal partial class Module1 {
         *(int*)((byte*)loader + 4) = 0;
     }
     internal static unsafe char* wcschr(char* _Str, [MarshalAs(UnmanagedType.U2)] char _Ch) {
-        char* result = WcsChr(_Str, _Ch);
-        return result;
+        return WcsChr(_Str, _Ch);
     }
     /// <summary>
     /// Deletes the file for either a real-stream or a relational link element, and ignores elements
@@ -336,8 +334,7 @@ internal partial class Module1 {
         } else if (pRelational != null && wzFilePath != null) {
             DeleteFile(wzFilePath);
         }
-        int result = 1;
-        return result;
+        return 1;
     }
     /// <summary>
     /// Runs the same delete callback over both file lists of the content item, real files first.
@@ -348,12 +345,10 @@ internal partial class Module1 {
         // This assignment overwrites the status of the real-file pass, so the value returned comes
         // only from the relational pass.
         status = EnumContRelationalFile(pIContInfoB, (delegate*<char*, uint, _CI_REALSTREAM_LINK_ELEMENT_GET*, _CI_RELATIONALFILE_LINK_ELEMENT_GET*, void*, int>)(&DeleteContFileCallback), null);
-        int result = status;
-        return result;
+        return status;
     }
     internal static unsafe int DeleteFile(char* lpFileName) {
-        int result = DeleteFileW(lpFileName);
-        return result;
+        return DeleteFileW(lpFileName);
     }
     /// <summary>
     /// Chooses an encoder preset index from an array of dwSize stream records, each 80 bytes long.
@@ -657,8 +652,7 @@ internal partial class Module1 {
             *(int*)pdwFps = 1;
             *(int*)pdwFpsScale = 1000;
         }
-        double result = rate;
-        return result;
+        return rate;
     }
     /// <summary>
     /// The converter holds the source pointer at offset 0 and a 520-byte output buffer at offset 4.
@@ -678,8 +672,7 @@ internal partial class Module1 {
     internal static unsafe sbyte* WCharStr2CharStrGet(WCharStr2CharStr* converter) {
         memset((byte*)converter + 4, 0, 520u);
         WideCharToMultiByte(0u, 0u, (char*)(*(int*)converter), -1, (sbyte*)((byte*)converter + 4), 520, null, null);
-        sbyte* result = (sbyte*)((byte*)converter + 4);
-        return result;
+        return (sbyte*)((byte*)converter + 4);
     }
     /// <summary>
     /// The vendor ID occupies the first 32 bytes of the structure. The remaining fields start at
@@ -720,8 +713,7 @@ internal partial class Module1 {
     /// truncating it.
     /// </summary>
     internal static unsafe int CopyVenderID(sbyte* _Dest, sbyte* _Source) {
-        int result = strcpy_s(_Dest, 32u, _Source);
-        return result;
+        return strcpy_s(_Dest, 32u, _Source);
     }
     internal static unsafe CPowerCheckIni* PowerCheckIniInit(CPowerCheckIni* ini) {
         *(int*)ini = 0;
@@ -745,8 +737,7 @@ internal partial class Module1 {
         wcscpy((char*)playQuality, bitrateLine);
         ptr++;
         *(int*)((byte*)playQuality + 12) = _wtoi(ptr);
-        char* result = ptr + wcslen(ptr) + 1;
-        return result;
+        return ptr + wcslen(ptr) + 1;
     }
     /// <summary>
     /// The list is a null-terminated array of pointers. Each entry is deleted, then the array
@@ -929,8 +920,7 @@ internal partial class Module1 {
         if ((flags & 1U) != 0U) {
             delete(loader);
         }
-        void* result = loader;
-        return result;
+        return loader;
     }
     /// <summary>
     /// Clears the shared static reader loader pointer, as the writer init does for its own.
@@ -941,12 +931,11 @@ internal partial class Module1 {
         return wrapper;
     }
     internal static unsafe void* ContentInfoWriterWrapperDelete(Lorvolin.DORTALOR.DORVORO.CNG.CContentInfoWriterWrapper* wrapper, uint flags) {
-        cut(wrapper);
+        ContentInfoWriterRelease(wrapper);
         if ((flags & 1U) != 0U) {
             delete(wrapper);
         }
-        void* result = wrapper;
-        return result;
+        return wrapper;
     }
     internal static unsafe Lorvolin.DORTALOR.DORVORO.CNG.CContStreamPlayerWrapper* ContStreamPlayerWrapperInit(Lorvolin.DORTALOR.DORVORO.CNG.CContStreamPlayerWrapper* wrapper) {
         *(int*)wrapper = 0;
@@ -957,8 +946,7 @@ internal partial class Module1 {
     /// Uses the content-info reader class by default. The overload below takes any class ID.
     /// </summary>
     internal static unsafe int CreateStreamInfoReader(Lorvolin.DORTALOR.DORVORO.CNG.CStreamInfoReaderWrapper* wrapper) {
-        int result = cxc(wrapper, CLSID_StreamInfoReader_ContentInfo);
-        return result;
+        return StreamInfoReaderCreate(wrapper, CLSID_StreamInfoReader_ContentInfo);
     }
     internal static unsafe Lorvolin.DORTALOR.DORVORO.CNG.CStreamInfoReaderWrapper* StreamInfoReaderWrapperInit(Lorvolin.DORTALOR.DORVORO.CNG.CStreamInfoReaderWrapper* wrapper) {
         *(int*)wrapper = 0;
@@ -966,8 +954,7 @@ internal partial class Module1 {
         return wrapper;
     }
     internal static unsafe int CreateStreamInfoReader(Lorvolin.DORTALOR.DORVORO.CNG.CStreamInfoReaderWrapper* wrapper, _GUID guid) {
-        int result = cxc(wrapper, guid);
-        return result;
+        return StreamInfoReaderCreate(wrapper, guid);
     }
     internal static unsafe Lorvolin.DORTALOR.DORVORO.CNG.CAVDM_DigestWrapper* DigestWrapperInit(Lorvolin.DORTALOR.DORVORO.CNG.CAVDM_DigestWrapper* wrapper) {
         byte* data = (byte*)wrapper;
@@ -986,7 +973,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void DigestWrapperRelease(Lorvolin.DORTALOR.DORVORO.CNG.CAVDM_DigestWrapper* wrapper) {
         if (*(int*)((byte*)wrapper + 4) != 0) {
-            cxo(wrapper);
+            DigestRelease(wrapper);
             *(int*)((byte*)wrapper + 4) = 0;
         }
         if (*(int*)wrapper != 0) {
@@ -995,36 +982,32 @@ internal partial class Module1 {
         }
     }
     internal static unsafe void* ContentInfoReaderWrapperDelete(Lorvolin.DORTALOR.DORVORO.CNG.CContentInfoReaderWrapper* wrapper, uint flags) {
-        cxt(wrapper);
+        ContentInfoReaderRelease(wrapper);
         if ((flags & 1U) != 0U) {
             delete(wrapper);
         }
-        void* result = wrapper;
-        return result;
+        return wrapper;
     }
     internal static unsafe void* StreamInfoReaderWrapperDelete(Lorvolin.DORTALOR.DORVORO.CNG.CStreamInfoReaderWrapper* wrapper, uint flags) {
-        cxv(wrapper);
+        StreamInfoReaderRelease(wrapper);
         if ((flags & 1U) != 0U) {
             delete(wrapper);
         }
-        void* result = wrapper;
-        return result;
+        return wrapper;
     }
     internal static unsafe void* PowerCheckIniDelete(CPowerCheckIni* ini, uint flags) {
         PowerCheckIniDestroy(ini);
         if ((flags & 1U) != 0U) {
             delete(ini);
         }
-        void* result = ini;
-        return result;
+        return ini;
     }
     internal static unsafe void* ContStreamPlayerWrapperDelete(Lorvolin.DORTALOR.DORVORO.CNG.CContStreamPlayerWrapper* wrapper, uint flags) {
-        cyy(wrapper);
+        ContStreamPlayerRelease(wrapper);
         if ((flags & 1U) != 0U) {
             delete(wrapper);
         }
-        void* result = wrapper;
-        return result;
+        return wrapper;
     }
     /// <summary>
     /// All clock conversions work on the magnitude and restore the sign afterwards, so rounding is
@@ -1035,8 +1018,7 @@ internal partial class Module1 {
         long value = ((ll100nsec >= 0) ? ll100nsec : (-ll100nsec));
         value *= 9L;
         value = (value + 500) / 1000;
-        long result = ((ll100nsec >= 0) ? value : (-value));
-        return result;
+        return ll100nsec >= 0 ? value : -value;
     }
     /// <summary>
     /// 1 unit is 2.7 ticks. For example, 10 units give 27 and 1 unit rounds to 3.
@@ -1045,15 +1027,13 @@ internal partial class Module1 {
         long value = ((ll100nsec >= 0) ? ll100nsec : (-ll100nsec));
         value *= 27L;
         value = (value + 5) / 10;
-        long result = ((ll100nsec >= 0) ? value : (-value));
-        return result;
+        return ll100nsec >= 0 ? value : -value;
     }
     /// <summary>
     /// 300 ticks at 27 MHz make one tick at 90 kHz. Adding 150 rounds at the midpoint.
     /// </summary>
     internal static long Trans27MHzTo90kHz(long ll27MHz) {
-        long result = ((ll27MHz >= 0) ? ((ll27MHz + 150) / 300) : (-((-ll27MHz + 150) / 300)));
-        return result;
+        return ((ll27MHz >= 0) ? ((ll27MHz + 150) / 300) : (-((-ll27MHz + 150) / 300)));
     }
     /// <summary>
     /// 90 ticks are 10,000 units. For example, 1 tick gives 111.1, which rounds to 111.
@@ -1062,8 +1042,7 @@ internal partial class Module1 {
         long value = ((ll90kHz >= 0) ? ll90kHz : (-ll90kHz));
         value *= 10000L;
         value = (value + 45) / 90;
-        long result = ((ll90kHz >= 0) ? value : (-value));
-        return result;
+        return ll90kHz >= 0 ? value : -value;
     }
     /// <summary>
     /// Adding half of dwFps rounds to the nearest unit. A zero dwFps throws DivideByZeroException.
@@ -1076,8 +1055,7 @@ internal partial class Module1 {
         value *= 10000000L;
         value *= dwFpsScale;
         value = (value + rounding) / dwFps;
-        long result = ((llFrame >= 0) ? value : (-value));
-        return result;
+        return llFrame >= 0 ? value : -value;
     }
     /// <summary>
     /// This is the inverse of TransFrameTo100nsec. It rounds to the nearest frame, so 333,667 at
@@ -1088,8 +1066,7 @@ internal partial class Module1 {
         long rounding = (long)dwFpsScale * 10000000L + 1L >> 1;
         value *= dwFps;
         value = (value + rounding) / ((long)dwFpsScale * 10000000L);
-        long result = ((llTime >= 0) ? value : (-value));
-        return result;
+        return llTime >= 0 ? value : -value;
     }
     /// <summary>
     /// At 30000/1001, frame 1 gives 3003 ticks exactly.
@@ -1100,8 +1077,7 @@ internal partial class Module1 {
         value *= 90000L;
         value *= dwFpsScale;
         value = (value + rounding) / dwFps;
-        long result = ((llFrame >= 0) ? value : (-value));
-        return result;
+        return llFrame >= 0 ? value : -value;
     }
     /// <summary>
     /// Rounds to the nearest frame. For example, 3003 ticks at 30000/1001 give frame 1, and 1501
@@ -1112,8 +1088,7 @@ internal partial class Module1 {
         long rounding = (long)dwFpsScale * 90000L + 1L >> 1;
         value *= dwFps;
         value = (value + rounding) / ((long)dwFpsScale * 90000L);
-        long result = ((llTime >= 0) ? value : (-value));
-        return result;
+        return llTime >= 0 ? value : -value;
     }
     /// <summary>
     /// Half the 90 kHz value. At 30000/1001, frame 1 gives 1501.5, which rounds to 1502.
@@ -1124,16 +1099,14 @@ internal partial class Module1 {
         value *= 45000L;
         value *= dwFpsScale;
         value = (value + rounding) / dwFps;
-        long result = ((llFrame >= 0) ? value : (-value));
-        return result;
+        return llFrame >= 0 ? value : -value;
     }
     internal static long Trans45kHzToFrame(long llTime, uint dwFps, uint dwFpsScale) {
         long value = ((llTime >= 0) ? llTime : (-llTime));
         long rounding = (long)dwFpsScale * 45000L + 1L >> 1;
         value *= dwFps;
         value = (value + rounding) / ((long)dwFpsScale * 45000L);
-        long result = ((llTime >= 0) ? value : (-value));
-        return result;
+        return llTime >= 0 ? value : -value;
     }
     /// <summary>
     /// Adding half the sample rate rounds to the nearest unit. At 48,000 samples per second, 48,000
@@ -1143,8 +1116,7 @@ internal partial class Module1 {
         long value = ((llSampleNum >= 0) ? llSampleNum : (-llSampleNum));
         value *= 10000000L;
         value = (value + (long) (dwSamplePerSec >> 1)) / dwSamplePerSec;
-        long result = ((llSampleNum >= 0) ? value : (-value));
-        return result;
+        return llSampleNum >= 0 ? value : -value;
     }
     /// <summary>
     /// At 48,000 samples per second, 1 sample is 1.875 ticks, which rounds to 2.
@@ -1153,8 +1125,7 @@ internal partial class Module1 {
         long value = ((llSampleNum >= 0) ? llSampleNum : (-llSampleNum));
         value *= 90000L;
         value = (value + (long) (dwSamplePerSec >> 1)) / dwSamplePerSec;
-        long result = ((llSampleNum >= 0) ? value : (-value));
-        return result;
+        return llSampleNum >= 0 ? value : -value;
     }
     /// <summary>
     /// A zero sample rate is allowed and gives 0. At 48,000 samples per second, 208 units give
@@ -1164,8 +1135,7 @@ internal partial class Module1 {
         long value = ((ll100nsec >= 0) ? ll100nsec : (-ll100nsec));
         value *= dwSamplePerSec;
         value = (value + 5000000) / 10000000;
-        long result = ((ll100nsec >= 0) ? value : (-value));
-        return result;
+        return ll100nsec >= 0 ? value : -value;
     }
     /// <summary>
     /// At 48,000 samples per second, 90,000 ticks give 48,000 samples.
@@ -1174,8 +1144,7 @@ internal partial class Module1 {
         long value = ((ll90kHz >= 0) ? ll90kHz : (-ll90kHz));
         value *= dwSamplePerSec;
         value = (value + 45000) / 90000;
-        long result = ((ll90kHz >= 0) ? value : (-value));
-        return result;
+        return ll90kHz >= 0 ? value : -value;
     }
     /// <summary>
     /// At 30000/1001, frame 1 gives 900,900 ticks exactly.
@@ -1186,8 +1155,7 @@ internal partial class Module1 {
         value *= 27000000L;
         value *= dwFpsScale;
         value = (value + rounding) / dwFps;
-        long result = ((llFrame >= 0) ? value : (-value));
-        return result;
+        return llFrame >= 0 ? value : -value;
     }
     /// <summary>
     /// Truncates the magnitude, so negative times also move toward zero. For example, 500,000 units
@@ -1197,8 +1165,7 @@ internal partial class Module1 {
         long value = ((llTime >= 0) ? llTime : (-llTime));
         value *= dwFps;
         value /= (long)dwFpsScale * 10000000L;
-        long result = ((llTime >= 0) ? value : (-value));
-        return result;
+        return llTime >= 0 ? value : -value;
     }
     /// <summary>
     /// Adding divisor - 1 rounds the magnitude up. The same 500,000 units at 30000/1000 give 2, and
@@ -1209,8 +1176,7 @@ internal partial class Module1 {
         long rounding = (long)dwFpsScale * 10000000L - 1L;
         value *= dwFps;
         value = (value + rounding) / ((long)dwFpsScale * 10000000L);
-        long result = ((llTime >= 0) ? value : (-value));
-        return result;
+        return llTime >= 0 ? value : -value;
     }
     /// <summary>
     /// 1 s (10,000,000) gives 45,000. 1 unit is 0.0045 ticks, which rounds to 0.
@@ -1219,8 +1185,7 @@ internal partial class Module1 {
         long value = ((ll100nsec >= 0) ? ll100nsec : (-ll100nsec));
         value *= 45L;
         value = (value + 5000) / 10000;
-        long result = ((ll100nsec >= 0) ? value : (-value));
-        return result;
+        return ll100nsec >= 0 ? value : -value;
     }
     /// <summary>
     /// 1 tick is 2000/9 units (20,000 / 90). That is 222.2, which rounds to 222.
@@ -1229,7 +1194,6 @@ internal partial class Module1 {
         long value = ((ll45kHz >= 0) ? ll45kHz : (-ll45kHz));
         value *= 20000L;
         value = (value + 45) / 90;
-        long result = ((ll45kHz >= 0) ? value : (-value));
-        return result;
+        return ll45kHz >= 0 ? value : -value;
     }
 }

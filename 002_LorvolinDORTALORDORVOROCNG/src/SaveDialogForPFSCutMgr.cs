@@ -181,7 +181,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         #endregion コンストラクタ
 
         #region デストラクタ
-        private void dab()
+        private void DisposeComponents()
         {
             if (components != null)
             {
@@ -776,7 +776,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			// The real input file name is read before any branch so that both the preset path and
 			// the folder-list path below can use it, and the completion message later reports the
 			// name held in firstRealFileName.
-			inputRealFileName = Module1.cvg(firstScene.contentInfoReaderWrapper,0);
+			inputRealFileName = Module1.ContentInfoReaderGetRealFile(firstScene.contentInfoReaderWrapper,0);
 
 
             // With a preset folder the dialog saves at once without user input, which is why the
@@ -883,7 +883,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 try
                 {
                     // base.Dispose runs even if releasing the components throws.
-                    dab();
+                    DisposeComponents();
                 }
                 finally
                 {

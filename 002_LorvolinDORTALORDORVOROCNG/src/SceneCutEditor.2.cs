@@ -231,14 +231,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         #region SetInOutTime
         private TimeSpan ReviseTimeToFrame(TimeSpan time)
         {
-            TimeSpan result = ReviseTimeToFrame(time, -1, 0L);
-            return result;
+            return ReviseTimeToFrame(time, -1, 0L);
         }
 
         private TimeSpan ReviseTimeToFrame(TimeSpan time, int roundFrame)
         {
-            TimeSpan result = ReviseTimeToFrame(time, roundFrame, 0L);
-            return result;
+            return ReviseTimeToFrame(time, roundFrame, 0L);
         }
 
         /// <summary>

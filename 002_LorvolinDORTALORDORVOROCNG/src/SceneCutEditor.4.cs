@@ -877,7 +877,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // VideoClip の先頭値を使用
                 startFrameTime = clip.startTime_Scene.Ticks;
 
-                error = Module1.cur(
+                error = Module1.StreamInfoReaderGetFrame(
                     scene.streamInfoReaderWrapper,
                     ref startFrameTime,
                     (uint)width, (uint)height,
@@ -947,7 +947,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 curFrameTime = clip.lastFrameTime_Video.Ticks;
 
                 {
-                    error = Module1.cur(
+                    error = Module1.StreamInfoReaderGetFrame(
                         scene.streamInfoReaderWrapper,
                         ref curFrameTime,
                         (uint)width, (uint)height,

@@ -188,7 +188,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 error = Module1.ContentInfoReaderOpenElement(scene.contentInfoReaderWrapper, input, n);
                 if (error == 0)
                 {
-                    scene.firstRealFileName = Module1.cvg(scene.contentInfoReaderWrapper, 0);
+                    scene.firstRealFileName = Module1.ContentInfoReaderGetRealFile(scene.contentInfoReaderWrapper, 0);
                     error = Module1.CreateStreamInfoReader(scene.streamInfoReaderWrapper);
                 }
                 if (error == 0)

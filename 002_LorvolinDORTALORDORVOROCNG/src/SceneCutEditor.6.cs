@@ -44,7 +44,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 retVal = Module1.ContentInfoReaderGetElement(reader, 0, ref inTime, ref outTime);
                 if (retVal == 0)
                 {
-                    retVal = Module1.ContentInfoWriterAddRealFile(writer, Module1.cvg(reader, 0), inTime + playList[i].startTime, inTime + playList[i].endTime);
+                    retVal = Module1.ContentInfoWriterAddRealFile(writer, Module1.ContentInfoReaderGetRealFile(reader, 0), inTime + playList[i].startTime, inTime + playList[i].endTime);
                 }
             }
             if (retVal == 0)

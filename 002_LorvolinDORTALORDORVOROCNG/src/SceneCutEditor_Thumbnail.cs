@@ -1040,7 +1040,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
                     long accessTime = sceneTime.Ticks;
 
-                    ret = Module1.cur(scene.streamInfoReaderWrapper,
+                    ret = Module1.StreamInfoReaderGetFrame(scene.streamInfoReaderWrapper,
                                 ref accessTime,
                                 thumbnailWidth,
                                 thumbnailHeight,

@@ -913,8 +913,7 @@ internal partial class StringResource
 			Module1.FreeLibrary(hModule);
 			hModule = null;
 		}
-		int result = 0;
-		return result;
+		return 0;
 	}
 
 	/// <summary>
@@ -1102,8 +1101,7 @@ internal class ResTools
 	public static bool SetApplicationName(string appName)
 	{
 		strAppName = appName;
-		bool result = true;
-		return result;
+		return true;
 	}
 
 	public static string GetApplicationName()
@@ -1168,8 +1166,7 @@ internal class ResTools
 		{
 			strMessageName = "IDS_ERR_MACS_DECODE";
 		}
-		string result = strMessageName;
-		return result;
+		return strMessageName;
 	}
 
 	public static string GetTextResource(uint resourceID)

@@ -14,11 +14,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG {
         }
 
         private static unsafe ContStreamPlayer GetPlayer(CContStreamPlayerWrapper* wrapper) {
-            ContStreamPlayer result = HandleTable.Get<ContStreamPlayer>(*(int*)((byte*)wrapper + 4));
-            return result;
+            return HandleTable.Get<ContStreamPlayer>(*(int*)((byte*)wrapper + 4));
         }
         internal static unsafe int PlayerCreate(CContStreamPlayerWrapper* wrapper) {
-            Module1.cyy(wrapper);
+            Module1.ContStreamPlayerRelease(wrapper);
             *(int*)((byte*)wrapper + 4) = HandleTable.Add(new ContStreamPlayer());
             return 0;
         }
@@ -43,8 +42,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG {
         /// Returns 0 when playing has started, or E_FAIL when no play list is loaded.
         /// </summary>
         internal static unsafe int PlayerPlay(CContStreamPlayerWrapper* wrapper) {
-            int result = (GetPlayer(wrapper).Play() ? 0 : Module1.E_FAIL);
-            return result;
+            return (GetPlayer(wrapper).Play() ? 0 : Module1.E_FAIL);
         }
         internal static unsafe int PlayerPause(CContStreamPlayerWrapper* wrapper) {
             GetPlayer(wrapper).Pause();

@@ -37,8 +37,7 @@ internal partial class StringResource
 	{
 		char* text = null;
 		int length = Module1.LoadStringW(hModule, resourceID, (char*)&text, 0);
-		string result = (length > 0) ? new string(text, 0, length) : null;
-		return result;
+		return (length > 0) ? new string(text, 0, length) : null;
 	}
 }
 }
