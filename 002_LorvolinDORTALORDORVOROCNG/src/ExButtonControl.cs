@@ -24,7 +24,7 @@ public class ExButtonControl : Panel
 
 	public ImageList _exButtonImageList;
 
-	public ExButtonState _buttunState;
+	public ExButtonState _buttonState;
 
 	private int _movableOffsetLeft;
 
@@ -85,15 +85,15 @@ public class ExButtonControl : Panel
 	{
 		get
 		{
-			ExButtonState lbuttunState = _buttunState;
-			return lbuttunState;
+			ExButtonState lbuttonState = _buttonState;
+			return lbuttonState;
 		}
 		set
 		{
-			_buttunState = value;
-			if (_exButtonImageList != null && (int)_buttunState < _exButtonImageList.Images.Count)
+			_buttonState = value;
+			if (_exButtonImageList != null && (int)_buttonState < _exButtonImageList.Images.Count)
 			{
-				this.BackgroundImage = _exButtonImageList.Images[(int)_buttunState];
+				this.BackgroundImage = _exButtonImageList.Images[(int)_buttonState];
 			}
 		}
 	}

@@ -678,7 +678,7 @@ internal partial class Module1 {
     /// The vendor ID occupies the first 32 bytes of the structure. The remaining fields start at
     /// offset 36, and -1 appears to mark unset values.
     /// </summary>
-    internal static unsafe CMtvInfoStruct* MtvInfoStructInit(CMtvInfoStruct* info, sbyte* lpVenderID) {
+    internal static unsafe CMtvInfoStruct* MtvInfoStructInit(CMtvInfoStruct* info, sbyte* lpVendorID) {
         byte* data = (byte*)info;
         *(int*)(data + 36) = 1;
         *(int*)(data + 40) = 0;
@@ -694,10 +694,10 @@ internal partial class Module1 {
         *(int*)(data + 84) = -1;
         *(int*)(data + 48) = 0;
         *(int*)(data + 52) = 0;
-        if (lpVenderID != null) {
-            CopyVenderID((sbyte*)info, lpVenderID);
+        if (lpVendorID != null) {
+            CopyVendorID((sbyte*)info, lpVendorID);
         } else {
-            CopyVenderID((sbyte*)info, cua(256u));
+            CopyVendorID((sbyte*)info, cua(256u));
         }
         return info;
     }
@@ -712,7 +712,7 @@ internal partial class Module1 {
     /// strcpy_s with a 32-byte limit. A source of 32 or more characters fails the copy instead of
     /// truncating it.
     /// </summary>
-    internal static unsafe int CopyVenderID(sbyte* _Dest, sbyte* _Source) {
+    internal static unsafe int CopyVendorID(sbyte* _Dest, sbyte* _Source) {
         return strcpy_s(_Dest, 32u, _Source);
     }
     internal static unsafe CPowerCheckIni* PowerCheckIniInit(CPowerCheckIni* ini) {

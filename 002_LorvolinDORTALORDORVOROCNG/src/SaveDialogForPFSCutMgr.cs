@@ -393,8 +393,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         }
 
 			
-		#region GetMpeg2VenderID
-		private uint GetMpeg2VenderID()
+		#region GetMpeg2VendorID
+		private uint GetMpeg2VendorID()
 		{
 			uint vendorID;
 			RegistryUtil registryUtil = null;
@@ -410,7 +410,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			}
 			return vendorID;
 		}
-		#endregion GetMpeg2VenderID
+		#endregion GetMpeg2VendorID
 
         #region saveBackgroundWorker_DoWork()
         /// <summary>

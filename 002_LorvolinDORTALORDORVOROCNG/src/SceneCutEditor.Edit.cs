@@ -110,7 +110,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             isSelectButtonOn = !isSelectButtonOn;
         }
 
-        private void UnselectFromInPointToOutPointIncludeNeiborVideoClip(
+        private void UnselectFromInPointToOutPointIncludeNeighborVideoClip(
             LinkedListNode<VideoClip> videoClipNodeIn, LinkedListNode<VideoClip> videoClipNodeOut)
         {
             LinkedListNode<VideoClip> videoClipNode = null;
@@ -270,7 +270,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			}
 
 			// 選択・未選択状態の確定
-			UnselectFromInPointToOutPointIncludeNeiborVideoClip(videoClipNodeIn, videoClipNodeOut);
+			UnselectFromInPointToOutPointIncludeNeighborVideoClip(videoClipNodeIn, videoClipNodeOut);
 
 			// 選択領域を設定
 			if (!isSelectButtonOn)

@@ -95,7 +95,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         }
         #endregion
 
-        #region Public Preperty
+        #region Public Property
         public VideoClip.SelectType EditType
         {
             get
@@ -408,7 +408,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 Point p;
                 // The seek button is centred on its time, while the In and Out buttons below are
                 // placed with their left edge at their time.
-                p = new Point(Conv_Real2Virtual(tmCurTime) - halfSeekButuonWidth, seekButton.Location2.Y);
+                p = new Point(Conv_Real2Virtual(tmCurTime) - halfSeekButtonWidth, seekButton.Location2.Y);
                 seekButton.Location2 = p;
                 seekButton.Refresh();
             }
@@ -666,7 +666,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         }
         #endregion
 
-        #region Public Preperty(InputFile)
+        #region Public Property(InputFile)
         private String inputFileName;
         public String InputFileName
         {
@@ -812,7 +812,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // The border style is saved before it is removed, so restoring from maximized can
                 // bring it back. Removing the border before maximizing lets the window cover the
                 // whole screen.
-                preBorderStype = this.FormBorderStyle;
+                preBorderStyle = this.FormBorderStyle;
                 this.FormBorderStyle = FormBorderStyle.None;
                 this.WindowState = FormWindowState.Maximized;
             }
@@ -820,7 +820,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 maximizeButton.ExButtonImageList = maximizeButtonImageList;
                 this.WindowState = FormWindowState.Normal;
-                this.FormBorderStyle = preBorderStype;
+                this.FormBorderStyle = preBorderStyle;
             }
             this.ResumeLayout();
         }
@@ -1015,7 +1015,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 isMouseDownOnTitleBar = true;
 
                 Point p = e.Location;
-                mousePointOnTileBar = p;
+                mousePointOnTitleBar = p;
             }
         }
 
@@ -1146,10 +1146,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 return;
             }
 
-            int thumnailWidth = editList.First.Value.thumbnailPanel.Width;
+            int thumbnailWidth = editList.First.Value.thumbnailPanel.Width;
             // The pixel argument is a tolerance for clips that are only partly shown. It is six
             // pixels less than a thumbnail width.
-            thumbnailAreaCenterExFlowLayoutPanel.GetDisplayedControlIndex(ref dispFrom, ref dispTo, thumnailWidth - 6);
+            thumbnailAreaCenterExFlowLayoutPanel.GetDisplayedControlIndex(ref dispFrom, ref dispTo, thumbnailWidth - 6);
             scrollFix = 0;
             if (thumbnailTo < dispFrom)
             {
@@ -1294,7 +1294,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             inOutThumbnailViewWidth = Conv_Real2Virtual(cur_immedOut) - inOutThumbnailViewX + 1;
 
             // 時刻表示原点を左にずらす＋この処理はMouseの位置とオフセットを考慮したものであること
-            inOutThumbnailViewX += halfInOutButuonWidth;
+            inOutThumbnailViewX += halfInOutButtonWidth;
 
             inOutSelectAreaBaseTableLayoutPanel.Refresh();
         }

@@ -9,7 +9,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 {
     public partial class SceneCutEditor
     {
-        #region Public Preperty(backing fields)
+        #region Public Property(backing fields)
         private VideoClip.SelectType editType;
         private string outputListFileName;
         private string presetOutputFolder;
@@ -35,10 +35,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             timeSec = ":";
             timeFrame = "";
 
-            inOutButuonWidth = inButton.Width;
-            halfInOutButuonWidth = inOutButuonWidth / 2;
+            inOutButtonWidth = inButton.Width;
+            halfInOutButtonWidth = inOutButtonWidth / 2;
             seekButtonWidth = seekButton.Width;
-            halfSeekButuonWidth = seekButtonWidth / 2;
+            halfSeekButtonWidth = seekButtonWidth / 2;
             maxImageSize = new Size(640, 480);
 
             focusPen = new Pen(Color.Orange, 2);
@@ -46,7 +46,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             inOutSeparateBrush = NewTextureBrush(Color.Black);
             inPointBrush = NewTextureBrush(Color.DodgerBlue);
             outPointBrush = NewTextureBrush(Color.OrangeRed);
-            inOuSelectBrush = NewTextureBrush(Color.Gold);
+            inOutSelectBrush = NewTextureBrush(Color.Gold);
             inOutThumbnailViewRangeBrush = NewTextureBrush(Color.FromArgb(64, Color.White));
             inOutUnviewAreaBarBrush = NewTextureBrush(Color.DimGray);
 
@@ -405,7 +405,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // Drags the borderless window by the point where the title bar was grabbed.
             if (isMouseDownOnTitleBar && WindowState == FormWindowState.Normal)
             {
-                Point p = (Point)mousePointOnTileBar;
+                Point p = (Point)mousePointOnTitleBar;
                 Location = new Point(Location.X + e.X - p.X, Location.Y + e.Y - p.Y);
             }
         }

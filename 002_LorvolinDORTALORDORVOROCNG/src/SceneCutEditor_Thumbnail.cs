@@ -194,7 +194,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             panel = sender as Control;
 
             // MouseMove checks this flag and draws the band only while it is set.
-            this.isMouseDownInThumbailArea = true;
+            this.isMouseDownInThumbnailArea = true;
 
             // サムネイルパネルの絶対位置からマウスの絶対座標を求める
 
@@ -204,16 +204,16 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // DrawReversibleFrame, which works in screen space.
             Point ptLocation = panel.PointToScreen(thumbnailPanelPoint);
 
-            this.mouseDownPointInThumbailArea = ptLocation;
+            this.mouseDownPointInThumbnailArea = ptLocation;
 
             // A zero-size band at the press point still hits the panel under the cursor, so a
             // plain click selects one thumbnail.
             Rectangle rcThumbnailArea = new Rectangle(
-                mouseDownPointInThumbailArea.X,
-                mouseDownPointInThumbailArea.Y,
+                mouseDownPointInThumbnailArea.X,
+                mouseDownPointInThumbnailArea.Y,
                 0, 0);
 
-            this.rubberRectangleInThumbailArea = rcThumbnailArea;
+            this.rubberRectangleInThumbnailArea = rcThumbnailArea;
 
             /* ------------------------------
                範囲を選ぶ
@@ -227,7 +227,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private void thumbnailAreaCenterExFlowLayoutPanel_MouseMove(object sender, MouseEventArgs e)
         {
             // Moves are ignored unless a left-button press began in the strip.
-            if (this.isMouseDownInThumbailArea == false)
+            if (this.isMouseDownInThumbnailArea == false)
             {
                 return;
             } // if
@@ -277,21 +277,21 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // Adding the virtual scroll offset makes the band's size follow the content and not
             // just the viewport, so a band started before a scroll still spans the right
             // thumbnails.
-            int dx = ptLocation.X - mouseDownPointInThumbailArea.X + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.X;
-            int dy = ptLocation.Y - mouseDownPointInThumbailArea.Y + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.Y;
+            int dx = ptLocation.X - mouseDownPointInThumbnailArea.X + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.X;
+            int dy = ptLocation.Y - mouseDownPointInThumbnailArea.Y + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.Y;
 
             Rectangle rcThumbnailArea = new Rectangle(
-                mouseDownPointInThumbailArea.X,
-                mouseDownPointInThumbailArea.Y,
+                mouseDownPointInThumbnailArea.X,
+                mouseDownPointInThumbnailArea.Y,
                 dx,
                 dy);
 
-            this.rubberRectangleInThumbailArea = rcThumbnailArea;
+            this.rubberRectangleInThumbnailArea = rcThumbnailArea;
 
             Color color = Color.LightBlue;
             // Drawn straight to the screen, so it stays only until the next Refresh.
             ControlPaint.DrawReversibleFrame(
-                this.rubberRectangleInThumbailArea,
+                this.rubberRectangleInThumbnailArea,
                 color,
                 FrameStyle.Dashed);
 
@@ -312,14 +312,14 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             } // if
 
             // Cleared first, so any later move events stop drawing the band.
-            this.isMouseDownInThumbailArea = false; // マウスボタンを上げたフラグ
+            this.isMouseDownInThumbnailArea = false; // マウスボタンを上げたフラグ
 
             thumbnailAreaCenterExFlowLayoutPanel.Refresh(); // 最終状態に描画
 
             /* ------------------------------
                ドラッグ矩形線の長方形座標をクリアする
                ------------------------------ */
-            this.rubberRectangleInThumbailArea = new Rectangle(0, 0, 0, 0);
+            this.rubberRectangleInThumbnailArea = new Rectangle(0, 0, 0, 0);
 
             /* ------------------------------
                サムネイル選択中の場合（プレビュー中でないときに更新）
@@ -355,7 +355,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             /* ----------
                ドラッグ矩形の幅・高さを正の値にそろえる
                ---------- */
-            Rectangle rcSelect = this.rubberRectangleInThumbailArea;
+            Rectangle rcSelect = this.rubberRectangleInThumbnailArea;
 
             // A drag up or left gives a negative width or height. Flipping the sign and shifting
             // the origin gives a normal rectangle, which IntersectsWith needs to work.
@@ -865,7 +865,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // The seek time is taken from the button's centre, not its left edge.
             TimeSpan seekTime =
                     Conv_Virtual2Real(location.X +
-                            halfSeekButuonWidth);
+                            halfSeekButtonWidth);
 
             SetInOutTime(seekTime, 7,
                     null, 0,
@@ -1121,7 +1121,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             Point location = btnSender.Location2;
 
             upperLeftCornerTime = Conv_Virtual2Real(
-                    location.X + halfSeekButuonWidth);
+                    location.X + halfSeekButtonWidth);
 
             SetInOutTime(upperLeftCornerTime, 0xFFFFFFFD, null, 0, null, 0);
 
@@ -1373,7 +1373,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                            this.inOutSelectAreaCenterBarCenterPanel.Height - 2);
 
                     e.Graphics.FillRectangle(
-                            this.inOuSelectBrush,
+                            this.inOutSelectBrush,
                             rc3);
                 } // if
 
