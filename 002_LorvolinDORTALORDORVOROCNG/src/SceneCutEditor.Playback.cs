@@ -37,7 +37,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             pictureBox = panel.Controls[0] as PictureBox;
 
-            int width, height, x, y, x2, y2;
+            int width, height, pictureWidth, pictureHeight, top, maxHeight;
             // With no image loaded, the panel's own ratio is used, so the picture fills the panel
             // minus the border.
             if (pictureBox.Image == null)
@@ -53,19 +53,19 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // The 8 px is a 4 px border on each side. The picture keeps the image's aspect ratio,
             // for example a 640x480 image in a 408 px wide panel gives 400x300.
-            x = panel.Width - 8;
-            y = x * height / width;
+            pictureWidth = panel.Width - 8;
+            pictureHeight = pictureWidth * height / width;
 
-            y2 = panel.Height - 8;
-            if (y > y2)
+            maxHeight = panel.Height - 8;
+            if (pictureHeight > maxHeight)
             {
-                y = y2;
+                pictureHeight = maxHeight;
             }
 
             // Centres the picture vertically; the left edge stays fixed at the 4 px border.
-            x2 = (panel.Height - y) / 2;
-            pictureBox.Location = new Point(4, x2);    // 4は枠線分
-            pictureBox.Size = new Size(x, y);
+            top = (panel.Height - pictureHeight) / 2;
+            pictureBox.Location = new Point(4, top);    // 4は枠線分
+            pictureBox.Size = new Size(pictureWidth, pictureHeight);
 
             // The player draws into the play view itself, so its window must be moved to the new
             // picture bounds after every resize.
@@ -80,9 +80,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             Panel basePanel = null;
             int width, height;
-            int w, h, halfW;
-            float rateH;
-            int ox2, ox3;
+            int w, h, playViewWidth;
+            float fixedRowsHeight;
+            int sideViewWidth, baseHeight;
             TableLayoutRowStyleCollection rowStyles = null;
 
             basePanel = sender as Panel;
@@ -96,15 +96,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             outViewPanel.SuspendLayout();
             playViewPanel.SuspendLayout();
 
-            // The 26 px (10 + 8 + 8) is reserved spacing. halfW is 5/11 of the rest and goes to
-            // the play view; each side view gets half of what remains. For example, a 1126 px base
-            // gives width 1100, halfW 500 and ox2 300.
+            // The 26 px (10 + 8 + 8) is reserved spacing. playViewWidth is 5/11 of the rest and goes
+            // to the play view; each side view gets half of what remains. For example, a 1126 px
+            // base gives width 1100, playViewWidth 500 and sideViewWidth 300.
             width = basePanel.Width - 10 - 8 - 8;
-            halfW = (width * 5) / 11;
+            playViewWidth = (width * 5) / 11;
 
-            ox2 = (width - halfW) / 2;
+            sideViewWidth = (width - playViewWidth) / 2;
 
-            ox3 = basePanel.Height;
+            baseHeight = basePanel.Height;
 
             // インポイント、アウトポイントパネルは幅がビューパネルと同じになるが、
             // 高さはサムネイルパネルと合わせたものが同じ比率になるようにする
@@ -112,47 +112,47 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             rowStyles = this.inViewTableLayoutPanel.RowStyles;
             // Only fixed-height rows are summed. Their total is taken off the available height so
             // the in/out view plus its rows fit in the base panel.
-            rateH = 0f;
+            fixedRowsHeight = 0f;
             for (int i = 0; i < rowStyles.Count; i++)
             {
                 SizeType sizeType = rowStyles[i].SizeType;
                 if (sizeType == SizeType.Absolute)
                 {
-                    rateH += rowStyles[i].Height;
+                    fixedRowsHeight += rowStyles[i].Height;
                 }
             }
 
-            height = basePanel.Height - (int)rateH;
+            height = basePanel.Height - (int)fixedRowsHeight;
 
             // Fits a 4:3 box. When the width allows a taller box than the panel height, height
-            // limits it; otherwise width does. For example, halfW 500 with height 300 gives
+            // limits it; otherwise width does. For example, playViewWidth 500 with height 300 gives
             // 400x300.
-            if (halfW * 3 >= ox3 * 4)
+            if (playViewWidth * 3 >= baseHeight * 4)
             {
-                w = ox3 * 4 / 3;
-                h = ox3;
+                w = baseHeight * 4 / 3;
+                h = baseHeight;
             }
             else
             {
-                w = halfW;
-                h = halfW * 3 / 4;
+                w = playViewWidth;
+                h = playViewWidth * 3 / 4;
             }
             this.playViewPanel.Size = new Size(w, h);
 
             // Same 4:3 fit for the in/out views, against the height left after the fixed rows.
-            if (ox2 * 3 >= height * 4)
+            if (sideViewWidth * 3 >= height * 4)
             {
                 w = height * 4 / 3;
                 h = height;
             }
             else
             {
-                w = ox2;
-                h = ox2 * 3 / 4;
+                w = sideViewWidth;
+                h = sideViewWidth * 3 / 4;
             }
 
             this.inViewPanel.Size = new Size(w, h);
-            this.inViewTableLayoutPanel.Size = new Size(w, h + (int)rateH);
+            this.inViewTableLayoutPanel.Size = new Size(w, h + (int)fixedRowsHeight);
 
             // The out view always mirrors the in view's size so both thumbnails match.
             this.outViewPanel.Size = this.inViewPanel.Size;
@@ -166,7 +166,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             this.playViewPanel.Location = new Point(width, height);
 
             width = 0;
-            height = basePanel.Height - (int)rateH - this.inViewPanel.Height;
+            height = basePanel.Height - (int)fixedRowsHeight - this.inViewPanel.Height;
             this.inViewTableLayoutPanel.Location = new Point(width, height);
             this.inViewPanel.Location = new Point(0, 0);
 
@@ -244,14 +244,14 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
 
             TimeSpan outTime = CurTimeOut;
-            uint outForeColor = 0;
+            uint actionFlagOut = 0;
 
             if (inTime > outTime)
             {
                 outTime = inTime;
-                outForeColor = UInt32.MaxValue;
+                actionFlagOut = UInt32.MaxValue;
             }
-            SetInOutTime(null, 0, inTime, UInt32.MaxValue, outTime, outForeColor);
+            SetInOutTime(null, 0, inTime, UInt32.MaxValue, outTime, actionFlagOut);
         }
 
         private void inPrevFrameButton_Click(object sender, EventArgs e)
@@ -299,14 +299,14 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
 
             TimeSpan inTime = CurTimeIn;
-            uint inForeColor = 0;
+            uint actionFlagIn = 0;
 
             if (inTime > outTime)
             {
                 inTime = outTime;
-                inForeColor = UInt32.MaxValue;
+                actionFlagIn = UInt32.MaxValue;
             }
-            SetInOutTime(null, 0, inTime, inForeColor, outTime, UInt32.MaxValue);
+            SetInOutTime(null, 0, inTime, actionFlagIn, outTime, UInt32.MaxValue);
         }
 
         private void outPrevFrameButton_Click(object sender, EventArgs e)
@@ -533,7 +533,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private unsafe int Play()
         {
-            int statusForSet = 0;
+            int retryCount = 0;
             int status = 0;
 
             // A status of 1 is retried up to 10 more times at 100 ms intervals, about 1 s in all.
@@ -543,7 +543,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 status = StModulePara.PlayerPlay(contStreamPlayerWrapper);
                 if (status == 1)
                 {
-                    if (statusForSet++ < 10)
+                    if (retryCount++ < 10)
                     {
                         StModulePara.Sleep(100);
                         continue;
@@ -558,7 +558,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private unsafe int Seek(TimeSpan time)
         {
-            int statusForSet = 0;
+            int retryCount = 0;
             int status = 0;
 
             while (true)
@@ -566,7 +566,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 status = StModulePara.PlayerSeek(contStreamPlayerWrapper, time.Ticks);
                 if (status == 1)
                 {
-                    if (statusForSet++ < 0)
+                    if (retryCount++ < 0)
                     {
                         StModulePara.Sleep(100);
                         continue;
@@ -582,10 +582,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private unsafe int Pause()
         {
-            int status;
-            status = StModulePara.PlayerPause(contStreamPlayerWrapper);
-
-            return status;
+            return StModulePara.PlayerPause(contStreamPlayerWrapper);
         }
 
         private unsafe void playButton_Click(object sender, EventArgs e)
@@ -617,7 +614,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     // again so the shown frame matches.
                     TimeSpan seekTime;
                     CurTimeSeek = ReviseTimeToFrame(_curTimeSeek, -1, 
-                                                    (long)(EditFrameUnit/2));
+                                                    EditFrameUnit/2);
 
                     seekTime = CurTimeSeek;
                     Seek(seekTime);
@@ -632,7 +629,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 {
                     curPlayList = allPlayList;
 
-                    if (!PrepareForPlay(ref curPlayList, (uint)0))
+                    if (!PrepareForPlay(ref curPlayList, 0))
                     {
                         playButton.Enabled = true;
                         return;
@@ -675,7 +672,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 enableFlag = true;
                 previewButton.ExButtonImageList = previewStartButtonImageList;
                 curPlayList = allPlayList;
-                PrepareForPlay(ref curPlayList, (uint)0);
+                PrepareForPlay(ref curPlayList, 0);
             }
             else
             {
@@ -755,15 +752,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // = the scene's start in the video + the entry's start inside the scene + the
                 // elapsed time. For example, 60 s + 2 s + 0.5 s gives 62.5 s.
                 TimeSpan playedTime = new TimeSpan(entryTime);
-                TimeSpan sceneStartTime = new TimeSpan(curPlayList[(int)playIndex].startTime);
+                TimeSpan sceneStartTime = new TimeSpan(curPlayList[playIndex].startTime);
 
-                playingPosTime = sceneList[curPlayList[(int)playIndex].sceneNo].startTime_Video + sceneStartTime + playedTime;
+                playingPosTime = sceneList[curPlayList[playIndex].sceneNo].startTime_Video + sceneStartTime + playedTime;
                 // Clamped so the position never passes the last frame shown in the editor.
                 if (playingPosTime > lastFrameTime)
                 {
                     playingPosTime = lastFrameTime;
                 }
-                SetInOutTime(playingPosTime, 0xFFFFFEFF, null, 0, null, 0);
+                SetInOutTime(playingPosTime, ~(uint)ActionFlag.SFLAG_NEWSEEK, null, 0, null, 0);
                 inOutSelectAreaCenterBarCenterPanel.Refresh();
             }
         }
@@ -802,7 +799,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             if (isPreviewing)
             {
                 playTimer.Stop();
-                status = Pause();
+                Pause();
 
                 ToggleSettingsForPreview();
 
@@ -825,7 +822,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     // shortest clip through it.
                     long minClipTime = long.MaxValue;
                     curPlayList = null;
-                    if (!PrepareForPlay(ref curPlayList, (uint)1, ref minClipTime))
+                    if (!PrepareForPlay(ref curPlayList, 1, ref minClipTime))
                     {
                         curPlayList = allPlayList;
                         previewButton.Enabled = true;
@@ -867,8 +864,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private LinkedListNode<VideoClip> SearchClip(TimeSpan time)
         {
-            LinkedListNode<VideoClip> videoClipNode = SearchClip(time, false);
-            return videoClipNode;
+            return SearchClip(time, false);
         }
 
         /// <summary>
@@ -911,8 +907,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private LinkedListNode<VideoClip> SearchClipWithEndTime(TimeSpan time)
         {
-            LinkedListNode<VideoClip> videoClipNode = SearchClip(time, true);
-            return videoClipNode;
+            return SearchClip(time, true);
         }
 
         private void SearchClips(TimeSpan time1, ref LinkedListNode<VideoClip> videoClipNode1,
@@ -1000,7 +995,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             LinkedListNode<VideoClip> videoClipNode = null;
 
-            LinkedListNode<VideoClip> videoClipNode2 = null;
+            LinkedListNode<VideoClip> endNode = null;
             VideoClip videoClip = null;
 
             for (videoClipNode = editList.First; videoClipNode != null; videoClipNode = videoClipNode.Next)
@@ -1021,12 +1016,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 return -1;
             }
 
-            VideoClip.SelectType selectType2 = videoClipNode.Value.selectType;
+            VideoClip.SelectType runType = videoClipNode.Value.selectType;
 
-            for (videoClipNode2 = videoClipNode; videoClipNode2 != null; videoClipNode2 = videoClipNode2.Next)
+            for (endNode = videoClipNode; endNode != null; endNode = endNode.Next)
             {
-                videoClip = videoClipNode2.Value;
-                if (videoClip.selectType != selectType2)
+                videoClip = endNode.Value;
+                if (videoClip.selectType != runType)
                 {
                     return -3;
                 }
@@ -1034,26 +1029,26 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // A clip's last frame is its end minus one frame of its scene, rounded to a frame.
                 // For example, a clip from 10 s lasting 1 s at 30 fps ends at 10 s + 1 s - 333,333
                 // ticks.
-                TimeSpan endTime2 = ReviseTimeToFrame(
+                TimeSpan clipLastFrame = ReviseTimeToFrame(
                     (videoClip.startTime_Video + videoClip.duration) - sceneList[videoClip.sceneNo].timeOfOneFrame);
 
-                if (endTime2 > endTime)
+                if (clipLastFrame > endTime)
                 {
                     return -2;
                 }
 
-                if (endTime2 == endTime)
+                if (clipLastFrame == endTime)
                 {
                     break;
                 }
             }
 
-            if (videoClipNode2 == null)
+            if (endNode == null)
             {
                 return -2;
             }
 
-            selectType = selectType2;
+            selectType = runType;
             return 0;
         }
 
@@ -1063,8 +1058,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// </summary>
         private LinkedListNode<VideoClip> SeparateClip(TimeSpan separateTime, Enum iisType)
         {
-            LinkedListNode<VideoClip> videoClipNode = null;
-            videoClipNode = SearchClip(separateTime);
+            LinkedListNode<VideoClip> videoClipNode = SearchClip(separateTime);
 
             if (videoClipNode == null)
             {

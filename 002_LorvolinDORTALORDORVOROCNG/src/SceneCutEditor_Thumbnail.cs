@@ -130,11 +130,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // つまみよりも左側か？
 
-            Point point = thumbnailAreaScrollBarLeverButton.Location;
-
             // A click left of the thumb scrolls left, anything else scrolls right, and the thumb
             // is then moved to match.
-            if (e.X < point.X)
+            if (e.X < thumbnailAreaScrollBarLeverButton.Location.X)
             {
                 // 左スクロール
 
@@ -198,22 +196,16 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // サムネイルパネルの絶対位置からマウスの絶対座標を求める
 
-            Point thumbnailPanelPoint = new Point(e.X, e.Y);
-
             // Stored in screen coordinates, because the rubber band is drawn with
             // DrawReversibleFrame, which works in screen space.
-            Point ptLocation = panel.PointToScreen(thumbnailPanelPoint);
-
-            this.mouseDownPointInThumbnailArea = ptLocation;
+            this.mouseDownPointInThumbnailArea = panel.PointToScreen(new Point(e.X, e.Y));
 
             // A zero-size band at the press point still hits the panel under the cursor, so a
             // plain click selects one thumbnail.
-            Rectangle rcThumbnailArea = new Rectangle(
+            this.rubberRectangleInThumbnailArea = new Rectangle(
                 mouseDownPointInThumbnailArea.X,
                 mouseDownPointInThumbnailArea.Y,
                 0, 0);
-
-            this.rubberRectangleInThumbnailArea = rcThumbnailArea;
 
             /* ------------------------------
                範囲を選ぶ
@@ -270,9 +262,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // ドラッグ矩形線の描画
 
-            Point thumbnailPanelPoint = new Point(x, y);
-
-            Point ptLocation = thumbnailAreaCenterExFlowLayoutPanel.PointToScreen(thumbnailPanelPoint);
+            Point ptLocation = thumbnailAreaCenterExFlowLayoutPanel.PointToScreen(new Point(x, y));
 
             // Adding the virtual scroll offset makes the band's size follow the content and not
             // just the viewport, so a band started before a scroll still spans the right
@@ -280,19 +270,16 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             int dx = ptLocation.X - mouseDownPointInThumbnailArea.X + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.X;
             int dy = ptLocation.Y - mouseDownPointInThumbnailArea.Y + thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle.Y;
 
-            Rectangle rcThumbnailArea = new Rectangle(
+            this.rubberRectangleInThumbnailArea = new Rectangle(
                 mouseDownPointInThumbnailArea.X,
                 mouseDownPointInThumbnailArea.Y,
                 dx,
                 dy);
 
-            this.rubberRectangleInThumbnailArea = rcThumbnailArea;
-
-            Color color = Color.LightBlue;
             // Drawn straight to the screen, so it stays only until the next Refresh.
             ControlPaint.DrawReversibleFrame(
                 this.rubberRectangleInThumbnailArea,
-                color,
+                Color.LightBlue,
                 FrameStyle.Dashed);
 
             /* ------------------------------
@@ -330,11 +317,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // During preview the seek, in and out points are left alone.
             if (this.isPreviewing == false)
             {
-                TimeSpan inTime = this.CurTimeOut; // 既存値
-                TimeSpan outTime = this.CurTimeIn; // 既存値
+                TimeSpan outTime = this.CurTimeOut; // 既存値
+                TimeSpan inTime = this.CurTimeIn; // 既存値
                 TimeSpan seekTime = this.CurTimeIn; // 新規値
 
-                SetInOutTime(seekTime, 256, outTime, 256, inTime, 256);
+                SetInOutTime(seekTime, (uint)ActionFlag.SFLAG_NEWSEEK,
+                        inTime, (uint)ActionFlag.SFLAG_NEWSEEK,
+                        outTime, (uint)ActionFlag.SFLAG_NEWSEEK);
             } // if
         }
 
@@ -416,9 +405,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 // サムネイルはクリックされた
 
-                SetInOutTime(minInTime, 0xFFFFFE7F,
-                        minInTime, 0xFFFFFE7F,
-                        maxOutTime, 0xFFFFFE7F);
+                SetInOutTime(minInTime, ~(uint)(ActionFlag.SFLAG_NEWSEEK | ActionFlag.SFLAG_UPDATEFOCUS),
+                        minInTime, ~(uint)(ActionFlag.SFLAG_NEWSEEK | ActionFlag.SFLAG_UPDATEFOCUS),
+                        maxOutTime, ~(uint)(ActionFlag.SFLAG_NEWSEEK | ActionFlag.SFLAG_UPDATEFOCUS));
             } // if
         }
 
@@ -428,13 +417,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 ref TimeSpan inTime,
                 ref TimeSpan outTime)
         {
-            LinkedClipNode NodeLeft, NodeRight;
+            LinkedClipNode previous, next;
             VideoClip.SelectType selectType;
             ThumbnailPanel panel = null;
             VideoClip clip;
 
-            NodeLeft = null;
-            NodeRight = null;
+            previous = null;
+            next = null;
 
             selectType = videoClipNode.Value.selectType;
 
@@ -455,9 +444,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
                 inTime = clip.startTime_Video;
 
-                TimeSpan intOutTime = inTime + clip.duration;
-
-                outTime = intOutTime;
+                outTime = inTime + clip.duration;
             } // if
             else
             {
@@ -466,23 +453,23 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                    ------------------------------ */
                 while (true)
                 {
-                    NodeLeft = videoClipNode.Previous; // 次候補
+                    previous = videoClipNode.Previous; // 次候補
 
-                    if (NodeLeft == null)
+                    if (previous == null)
                     {
                         // リストの先頭に達した
 
                         break;
                     } // if
 
-                    if (NodeLeft.Value.selectType != selectType)
+                    if (previous.Value.selectType != selectType)
                     {
                         // 前サムネイルの選択対象にしているサムネイルと違う
 
                         break;
                     } // if
 
-                    videoClipNode = NodeLeft; // 次に移る
+                    videoClipNode = previous; // 次に移る
                 } // while[1]
 
                 inTime = videoClipNode.Value.startTime_Video;
@@ -494,35 +481,30 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 {
                     videoClipNode.Value.focused = true;
                     videoClipNode.Value.thumbnailPanel.Refresh();
-                    NodeRight = videoClipNode.Next; // 次候補
+                    next = videoClipNode.Next; // 次候補
 
-                    if (NodeRight == null ||
-                        NodeRight.Value.selectType != selectType)
+                    if (next == null ||
+                        next.Value.selectType != selectType)
                     {
                         // サムネイルの選択条件を判定不可・通過できない状態で終端点を抜ける
                         break;
                     } // if
 
-                    videoClipNode = NodeRight; // 次に移る
+                    videoClipNode = next; // 次に移る
                 } // while[2]
 
                 clip = videoClipNode.Value; // 同条件の連続サムネイルの終端点
 
-                TimeSpan intOutTime = clip.startTime_Video + clip.duration;
-                outTime = intOutTime;
+                outTime = clip.startTime_Video + clip.duration;
             } // else
 
             // Out time is the start of the last frame, not the end of the clip. With a 30 fps
             // frame of about 333,333 ticks, a clip at 0 s lasting 1 s gives about 0.9667 s before
             // flooring.
-            TimeSpan realOutTime = outTime - this.sceneList[clip.sceneNo].timeOfOneFrame;
-
             // Snaps the last-frame start to a frame boundary, so the out point lands on a real
             // frame.
-            TimeSpan flooredTime = ReviseTimeToFrame(realOutTime);
-
             // valid timespan : startTime_Video .. endTime_Video - timeOfOneFrame ( equal forward in time )
-            outTime = flooredTime;
+            outTime = ReviseTimeToFrame(outTime - this.sceneList[clip.sceneNo].timeOfOneFrame);
         }
 
         /* ------------------------------
@@ -539,8 +521,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailAreaCenterExFlowLayoutPanel_MouseDown 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPanel.Location;
-            Point point2 = thumbnailPanel.Location;
+            Point location = thumbnailPanel.Location;
 
             // Adds the panel's Location to turn panel-local coordinates into parent coordinates
             // before passing them up. The parent handler then turns them into screen coordinates.
@@ -548,8 +529,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailAreaCenterExFlowLayoutPanel_MouseDown(thumbnailPanel.Parent, e2);
@@ -563,14 +544,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailAreaCenterExFlowLayoutPanel_MouseMove 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPanel.Location;
-            Point point2 = thumbnailPanel.Location;
+            Point location = thumbnailPanel.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailAreaCenterExFlowLayoutPanel_MouseMove(
@@ -586,14 +566,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailAreaCenterExFlowLayoutPanel_MouseUp 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPanel.Location;
-            Point point2 = thumbnailPanel.Location;
+            Point location = thumbnailPanel.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailAreaCenterExFlowLayoutPanel_MouseUp(
@@ -609,16 +588,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPanel_MouseDown 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPictureBox.Location;
-            Point point2 = thumbnailPictureBox.Location;
+            Point location = thumbnailPictureBox.Location;
 
             // Shifts by the picture box's offset inside the thumbnail panel, then forwards to the
             // panel handler, which shifts again.
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPanel_MouseDown(thumbnailPictureBox.Parent, e2);
@@ -632,14 +610,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPanel_MouseMove 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPictureBox.Location;
-            Point point2 = thumbnailPictureBox.Location;
+            Point location = thumbnailPictureBox.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPanel_MouseMove(thumbnailPictureBox.Parent, e2);
@@ -653,14 +630,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPanel_MouseUp 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailPictureBox.Location;
-            Point point2 = thumbnailPictureBox.Location;
+            Point location = thumbnailPictureBox.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPanel_MouseUp(thumbnailPictureBox.Parent, e2);
@@ -674,16 +650,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPictureBox_MouseDown 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailIconPictureBox.Location;
-            Point point2 = thumbnailIconPictureBox.Location;
+            Point location = thumbnailIconPictureBox.Location;
 
             // Icon events pass through two levels, the picture box and then the panel, and each
             // adds its own Location before the strip gets them.
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPictureBox_MouseDown(thumbnailIconPictureBox.Parent, e2);
@@ -697,14 +672,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPictureBox_MouseMove 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailIconPictureBox.Location;
-            Point point2 = thumbnailIconPictureBox.Location;
+            Point location = thumbnailIconPictureBox.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPictureBox_MouseMove(
@@ -720,14 +694,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // パネルの絶対x, y値をあわせて、thumbnailPictureBox_MouseUp 側でパネルから絶対位置に戻す
 
-            Point point1 = thumbnailIconPictureBox.Location;
-            Point point2 = thumbnailIconPictureBox.Location;
+            Point location = thumbnailIconPictureBox.Location;
 
             MouseEventArgs e2 = new MouseEventArgs(
                     e.Button,
                     e.Clicks,
-                    point2.X + e.X,
-                    point1.Y + e.Y,
+                    location.X + e.X,
+                    location.Y + e.Y,
                     e.Delta);
 
             thumbnailPictureBox_MouseUp(
@@ -867,7 +840,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     Conv_Virtual2Real(location.X +
                             halfSeekButtonWidth);
 
-            SetInOutTime(seekTime, 7,
+            SetInOutTime(seekTime, (uint)(ActionFlag.SFLAG_FRAME | ActionFlag.SFLAG_NOTCHANGE | ActionFlag.SFLAG_SET),
                     null, 0,
                     null, 0);
 
@@ -918,8 +891,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                ＩＮ・ＯＵＴ点を変更する（シークカーソルは更新しない）
                ---------- */
             SetInOutTime(null, 0,
-                    inTime, 7,
-                    outTime, 7);
+                    inTime, (uint)(ActionFlag.SFLAG_FRAME | ActionFlag.SFLAG_NOTCHANGE | ActionFlag.SFLAG_SET),
+                    outTime, (uint)(ActionFlag.SFLAG_FRAME | ActionFlag.SFLAG_NOTCHANGE | ActionFlag.SFLAG_SET));
 
             this.inOutSelectAreaCenterBarCenterPanel.Refresh();
         } // inButton_Move()
@@ -961,8 +934,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                ＩＮ・ＯＵＴ点を変更する（シークカーソルは更新しない）
                ---------- */
             SetInOutTime(null, 0,
-                    inTime, 7,
-                    outTime, 7);
+                    inTime, (uint)(ActionFlag.SFLAG_FRAME | ActionFlag.SFLAG_NOTCHANGE | ActionFlag.SFLAG_SET),
+                    outTime, (uint)(ActionFlag.SFLAG_FRAME | ActionFlag.SFLAG_NOTCHANGE | ActionFlag.SFLAG_SET));
 
             this.inOutSelectAreaCenterBarCenterPanel.Refresh();
         } // outButton_Move
@@ -1116,14 +1089,14 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             this.seekButtonDown = false;
 
             TimeSpan seekTime;
-            TimeSpan upperLeftCornerTime;
+            TimeSpan centerTime;
 
             Point location = btnSender.Location2;
 
-            upperLeftCornerTime = Conv_Virtual2Real(
+            centerTime = Conv_Virtual2Real(
                     location.X + halfSeekButtonWidth);
 
-            SetInOutTime(upperLeftCornerTime, 0xFFFFFFFD, null, 0, null, 0);
+            SetInOutTime(centerTime, ~(uint)ActionFlag.SFLAG_NOTCHANGE, null, 0, null, 0);
 
             if (this.isPlaying ||
                 this.isPreviewing)
@@ -1156,11 +1129,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             Point location = btnSender.Location;
 
-            var intime = Conv_Virtual2Real(location.X);
+            var inTime = Conv_Virtual2Real(location.X);
             SetInOutTime(
                     null, 0,
-                    intime, 0xFFFFFFFD,
-                    outTime, 0xFFFFFFFD);
+                    inTime, ~(uint)ActionFlag.SFLAG_NOTCHANGE,
+                    outTime, ~(uint)ActionFlag.SFLAG_NOTCHANGE);
         } // inButton_MouseUp
 
         private void outButton_MouseUp(object sender, MouseEventArgs e)
@@ -1181,8 +1154,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             SetInOutTime(
                     null, 0,
-                    inTime, 0xFFFFFFFD,
-                    outTime, 0xFFFFFFFD);
+                    inTime, ~(uint)ActionFlag.SFLAG_NOTCHANGE,
+                    outTime, ~(uint)ActionFlag.SFLAG_NOTCHANGE);
         } // outButton_MouseUp
 
         private TimeSpan Conv_Virtual2Real(int v)
@@ -1236,12 +1209,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private void inOutSelectAreaCenterBarCenterPanel_MouseUp(object sender, MouseEventArgs e)
         {
-            LinkedClipNode videoClipNodeNext, videoClipNodeBack;
+            LinkedClipNode firstNode, lastNode;
             LinkedClipNode videoClipNode = null;
             VideoClip videoClip;
 
-            videoClipNodeBack = null;
-            videoClipNodeNext = null;
+            firstNode = null;
+            lastNode = null;
 
             /* ------------------------------
                プレビュー or 再生中なら
@@ -1257,7 +1230,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // During playback a click only moves the seek point. The in and out points stay.
                 TimeSpan time = Conv_Virtual2Real(e.X);
 
-                SetInOutTime(time, 0xFFFFFEFF, null, 0, null, 0);
+                SetInOutTime(time, ~(uint)ActionFlag.SFLAG_NEWSEEK, null, 0, null, 0);
 
                 /* ----------
                    編集点で折られたタイムラインのしおりを付け戻し、連続時刻を作る
@@ -1272,11 +1245,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             else
             {
-                TimeSpan time, time1;
+                TimeSpan time;
 
-                time1 = Conv_Virtual2Real(e.X);
-
-                CurTimeSeek = time1;
+                CurTimeSeek = Conv_Virtual2Real(e.X);
 
                 time = CurTimeSeek;
 
@@ -1299,8 +1270,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     return;
                 } // if
 
-                videoClipNodeNext = null;
-                videoClipNodeBack = null;
+                lastNode = null;
+                firstNode = null;
 
                 /* ----------
                    ＩＮ、ＯＵＴ点を移動する
@@ -1309,31 +1280,29 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 SearchLinkedThumbnail(
                         videoClipNode,
                         videoClip.selectType,
-                        ref videoClipNodeBack,
-                        ref videoClipNodeNext);
+                        ref firstNode,
+                        ref lastNode);
 
                 // If either end of the run is not found, In and Out are left unchanged.
-                if (videoClipNodeBack == null ||
-                    videoClipNodeNext == null)
+                if (firstNode == null ||
+                    lastNode == null)
                 {
                     return;
                 } // if
 
-                var backTime = videoClipNodeBack.Value.startTime_Video;
-                CurTimeIn = backTime;
+                CurTimeIn = firstNode.Value.startTime_Video;
 
                 // Out is the last frame's time, which matches the out time used by the drag
                 // selection.
-                var nextTime = videoClipNodeNext.Value.lastFrameTime_Video;
-                CurTimeOut = nextTime;
+                CurTimeOut = lastNode.Value.lastFrameTime_Video;
 
                 ClearThumbnailFocus();
-                SetFocusThumbnail(videoClipNodeBack, videoClipNodeNext);
+                SetFocusThumbnail(firstNode, lastNode);
 
                 /* ------------------------------
                    ＩＮ、ＯＵＴ点が見えるようにスクロールする
                    ------------------------------ */
-                ScrollToShowThumbnail(videoClipNodeBack, videoClipNodeNext);
+                ScrollToShowThumbnail(firstNode, lastNode);
             } // else
         } // inOutSelectAreaCenterBarCenterPanel_MouseUp()
 
@@ -1487,9 +1456,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 // Pixel positions depend on the bar width, so all three points are set again to
                 // move the handles.
-                this.SetInOutTime(_curTimeSeek, 16,
-                    _curTimeIn, 16,
-                    _curTimeOut, 16);
+                this.SetInOutTime(_curTimeSeek, (uint)ActionFlag.SFLAG_UPDATEPLACE,
+                    _curTimeIn, (uint)ActionFlag.SFLAG_UPDATEPLACE,
+                    _curTimeOut, (uint)ActionFlag.SFLAG_UPDATEPLACE);
             } // if
         } // inOutSelectAreaCenterTableLayoutPanel_Resize
 
