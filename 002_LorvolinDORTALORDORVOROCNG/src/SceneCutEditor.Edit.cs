@@ -225,8 +225,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			{
 				TimeSpan separateStartTime;
 				TimeSpan separateLastTime;
-				LinkedListNode<VideoClip> SelectInVideoClipNode;
-				LinkedListNode<VideoClip> SelectOutVideoClipNode;
+				LinkedListNode<VideoClip> selectInNode;
+				LinkedListNode<VideoClip> selectOutNode;
 
 				// 取り込まれる領域の先頭 or 末尾だったら隣接断片を含める
 				separateStartTime = CurTimeIn;
@@ -237,26 +237,26 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 if (videoClipNodeIn.Value.startTime_Video == separateStartTime &&
 					videoClipNodeIn.Previous != null)
 				{
-					SelectInVideoClipNode = videoClipNodeIn.Previous;
+					selectInNode = videoClipNodeIn.Previous;
 				}
 				else 
 				{
-					SelectInVideoClipNode = videoClipNodeIn;
+					selectInNode = videoClipNodeIn;
 				}
 
 				separateLastTime = CurTimeOut;
                 if (videoClipNodeOut.Value.lastFrameTime_Video == separateLastTime &&
 					videoClipNodeOut.Next != null)
 				{
-					SelectOutVideoClipNode = videoClipNodeOut.Next;
+					selectOutNode = videoClipNodeOut.Next;
 				}
 				else 
 				{
-					SelectOutVideoClipNode = videoClipNodeOut;
+					selectOutNode = videoClipNodeOut;
 				}
 
 				// 全選択状態数を超えないかチェック
-				if (IsIncreaseNumSelectedArea(SelectInVideoClipNode, SelectOutVideoClipNode))
+				if (IsIncreaseNumSelectedArea(selectInNode, selectOutNode))
 				{
 					// The limit of 30 applies only when this press would add a new separate area.
 					if (numSelected >= 30)
@@ -335,7 +335,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // タイムスライダをリセット
 			newInTime   = CurTimeIn;
 			newOutTime  = CurTimeOut;
-            SetInOutTime(null, Uif._RemoconInput.RemoconInput_Nul, newInTime, 0x40, newOutTime, 0x40);
+            SetInOutTime(null, Uif._RemoconInput.RemoconInput_Nul, newInTime, (uint)ActionFlag.SFLAG_UPDATESELECTBUTTONSTATUS, newOutTime, (uint)ActionFlag.SFLAG_UPDATESELECTBUTTONSTATUS);
 		}
 
         /// <summary>
@@ -410,7 +410,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // タイムスライダをリセット
             TimeSpan newOutTime = CurTimeOut;
             TimeSpan newInTime = CurTimeIn;
-            SetInOutTime(null, Uif._RemoconInput.RemoconInput_Nul, newInTime, 0x40, newOutTime, 0x40);
+            SetInOutTime(null, Uif._RemoconInput.RemoconInput_Nul, newInTime, (uint)ActionFlag.SFLAG_UPDATESELECTBUTTONSTATUS, newOutTime, (uint)ActionFlag.SFLAG_UPDATESELECTBUTTONSTATUS);
 
 			// サムネイル状態が変更された
             isEdited = true;
@@ -438,7 +438,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             // The value is 2 seconds unless the registry gives another; a registry value of 0 is
             // used as it stands.
-            int defaultValue = 2;
+            int minSaveTime = 2;
 
             // レジストリから最小保存時間を読む
             RegistryUtil regUtil = new RegistryUtil(Registry.LocalMachine);
@@ -447,9 +447,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                                   "MinimumSaveTimeInSec",
                                   ref uvalue))
             {
-                defaultValue = (int)uvalue;
+                minSaveTime = (int)uvalue;
             }
-            return defaultValue;
+            return minSaveTime;
         }
 
 		private unsafe void saveButton_Click(object sender, System.EventArgs e)
@@ -462,13 +462,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			SaveDialog dlg;
             String	warningCancelTitle = "";
             int minSaveTime;
-            long minDuration;
+            long totalDuration;
 
             // 再生中だったら停止
             if (isPlaying || isPreviewing)
             {
                 playTimer.Stop();
-                int errorCode = Pause();
+                Pause();
                 if (isPlaying)
                 {
                 ToggleSettingsForPlay();
@@ -561,15 +561,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // レジストリ設定 MinimumSaveTimeInSec を見て、
             // 秒数以下の保存リージョンを警告する。
-            minDuration = 0;
-            if (!CheckMinSaveDuration(playList, minSaveTime, ref minDuration))
+            totalDuration = 0;
+            if (!CheckMinSaveDuration(playList, minSaveTime, ref totalDuration))
             {
                 ResTools.ShowErrorMessage1(this, false,
                     "IDS_PLAYER_WARNING_SPLIT_SCENE", "SCE8168", minSaveTime);
                 return;
             }
-            // A shortest length of zero or less means nothing at all would be saved.
-            if (minDuration <= 0)
+            // A total length of zero or less means nothing at all would be saved.
+            if (totalDuration <= 0)
             {
                 MessageBox.Show(this,
                     "すんません...。いくらなんでも、そりゃ無理です。\n" +
@@ -579,7 +579,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             // Too long a range only shows a message in YouTube mode; in other modes it quietly
             // cancels the save.
-            if (MaxSaveSeconds > 0 && minDuration > _maxSave100nsec.Ticks) //★ [再生時間最大値]より大きい
+            if (MaxSaveSeconds > 0 && totalDuration > _maxSave100nsec.Ticks) //★ [再生時間最大値]より大きい
             {
                 if (YouTubeMode)
                 {
@@ -600,22 +600,22 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			// SCStrmInfo リストを作成
 			unsafe
 			{
-				uint allocSize;
-				uint allocSize2;
+				uint count;
+				uint byteSize;
 
-				allocSize = (uint)(playList.Count);
+				count = (uint)(playList.Count);
 				// オーバーフローチェック（起こりえないだろうけど）
-				if (allocSize <= 0xFFFFFFFF / (uint)sizeof(_SCStrmInfo))
+				if (count <= 0xFFFFFFFF / (uint)sizeof(_SCStrmInfo))
 				{
-					allocSize2 = allocSize * (uint)sizeof(_SCStrmInfo);
+					byteSize = count * (uint)sizeof(_SCStrmInfo);
 				}
 				else
 				{
-					allocSize2 = 0xFFFFFFFF;
+					byteSize = 0xFFFFFFFF;
 				}
 				// This buffer is handed to the dialog; it is released here only on the
 				// dialog-creation failure path.
-				contStrmList = (_SCStrmInfo*)Module1.@new(allocSize2);
+				contStrmList = (_SCStrmInfo*)Module1.@new(byteSize);
 				if (contStrmList == null)
 				{
 					// [IDS_ERR_OUT_OF_MEMORY "OUT_OF_MEMORY" 0 ]
@@ -666,7 +666,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 			// set dialog state
 			dlg.numContStrmList = playList.Count;
 			dlg.contStrmList = contStrmList;
-			dlg.firstScene = (Scene)sceneList[playList[0].sceneNo];
+			dlg.firstScene = sceneList[playList[0].sceneNo];
 			dlg.StartPosition = FormStartPosition.CenterParent;
 			dlg.appType = appType;
 			dlg.presetOutputFolder = PresetOutputFolder;
@@ -693,21 +693,18 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private long EstimateEditedFileSize(List<PlayTime> playList)
         {
             long totalTime = 0;
-            long totalSize;
             foreach (PlayTime playTime in playList)
             {
                 totalTime += playTime.endTime - playTime.startTime;
             }
-            totalSize = EstimateFileSize(totalTime);
-            return totalSize;
+            return EstimateFileSize(totalTime);
         }
 
         private long EstimateFileSize(long time)
         {
             // Size is scaled linearly by time. Example: a 1,000 MB file running 100 s, cut to 25
             // s, is estimated at 250 MB.
-            long size = (long)(totalFileSize * ((double)time / totalTime.Ticks));
-            return size;
+            return (long)(totalFileSize * ((double)time / totalTime.Ticks));
         }
 
         // YouTube mode保存
@@ -862,7 +859,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             TimeSpan newCurFrameTime, adjustCurFrameTime;
             IntPtr srcBitmap;
 
-            scene = (Scene)sceneList[clip.sceneNo];
+            scene = sceneList[clip.sceneNo];
             int error;
             int width, height;
 
@@ -975,80 +972,79 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
 		private int ReconstructEditList()
 		{
-            LinkedListNode<VideoClip> editNext = null;
-            VideoClip clip, prevClip, clipNext;
+            LinkedListNode<VideoClip> node = null;
+            VideoClip clip, nextClip;
             int numSelected;
-            VideoClip.SelectType atType;
+            VideoClip.SelectType prevType;
 
 			clip = null;
-			prevClip = null;
-			clipNext = null;
+			nextClip = null;
 
 			// 隣合ったクリップで、SceneNoと種類が共に同期するようなものは、くっつける
-            editNext = editList.First;
+            node = editList.First;
             while (true)
             {
                 // Merge pass: each node is compared with its successor; on a merge the successor
                 // is removed and the same node is compared again, so a run of three or more like
                 // clips collapses into one. This loop reads editList.First.Next, so the list must
                 // hold at least one node.
-                LinkedListNode<VideoClip> next = editNext.Next;
+                LinkedListNode<VideoClip> next = node.Next;
                 if (next == null)
                 {
                     break;
                 }
 
-                clip = editNext.Value;
-                prevClip = next.Value;
+                clip = node.Value;
+                nextClip = next.Value;
 
                 // Renumbers clipNo as the walk goes, so after merging the numbers are consecutive
                 // from the first clip's number. Example: clips numbered 0,1,2 where 1 merges into
                 // 0 leaves 0 and 1.
-                prevClip.clipNo = clip.clipNo + 1;
+                nextClip.clipNo = clip.clipNo + 1;
 
                 // Clips join only when scene, IIS marker and select state all match; a merged clip
                 // takes over the later clip's last frame image and time, while its first frame and
                 // start stay its own.
-                if (clip.sceneNo == prevClip.sceneNo &&
-                    clip.iisType == prevClip.iisType &&
-                    clip.selectType == prevClip.selectType)
+                if (clip.sceneNo == nextClip.sceneNo &&
+                    clip.iisType == nextClip.iisType &&
+                    clip.selectType == nextClip.selectType)
                 {
-                    clip.duration += prevClip.duration;
-                    clip.lastFrameImage = prevClip.lastFrameImage;
-                    clip.lastFrameTime_Video = prevClip.lastFrameTime_Video;
+                    clip.duration += nextClip.duration;
+                    clip.lastFrameImage = nextClip.lastFrameImage;
+                    clip.lastFrameTime_Video = nextClip.lastFrameTime_Video;
                     editList.Remove(next);
                 }
                 else
                 {
-                    editNext = next;
+                    node = next;
                 }
             }
 
             // 再編集開始--再構築
             numSelected = 0;
-			atType = VideoClip.SelectType.NotSelected;
+			prevType = VideoClip.SelectType.NotSelected;
 			for (
-				editNext = editList.First;
-				editNext != null;
-				editNext = editNext.Next)
+				node = editList.First;
+				node != null;
+				node = node.Next)
 			{
 				// Edit Scene
-				clip = editNext.Value;
+				clip = node.Value;
 				if (clip.selectType == VideoClip.SelectType.NotSelected)
 				{
 					clip.selectConnection = VideoClip.SelectConnection.NotSelect;
-					atType = VideoClip.SelectType.NotSelected;
+					prevType = VideoClip.SelectType.NotSelected;
 					continue;
 				}
 
 				// 対象Sceneが選択・未選択/削除を含む場合の処理
-				VideoClip.SelectType pType = clip.selectType;
-				clipNext = (editNext.Next == null) ? null : editNext.Next.Value;
-				// atType holds the select state of the previous clip, so a change of state starts
+				VideoClip.SelectType type = clip.selectType;
+				nextClip = (node.Next == null) ? null : node.Next.Value;
+				// prevType holds the select state of the previous clip, so a change of state starts
 				// a new run even when no unselected clip lies between.
-				if (atType != pType)
+				if (prevType != type)
 				{
-					if (clipNext == null || clipNext.selectType != pType)
+					if (nextClip == null || nextClip.selectType != type)
 					{
 						clip.selectConnection = VideoClip.SelectConnection.Single;
 						++numSelected;
@@ -1060,7 +1056,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 				}
 				else 
 				{
-					if (clipNext == null || clipNext.selectType != pType)
+					if (nextClip == null || nextClip.selectType != type)
 					{
 						clip.selectConnection = VideoClip.SelectConnection.End;
 						++numSelected;
@@ -1071,7 +1067,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 					}
 				}
 				
-				atType = pType;
+				prevType = type;
 			}
 
 			return numSelected;
@@ -1081,15 +1077,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 		private void AllocateThumbnail()
 		{
 			// サムネイル配置
-			VideoClip clip = null;
 			int clipNo = 0;
             Control[] ctrls = new Control[editList.Count];
 
-			foreach(VideoClip clip2 in editList)
+			foreach(VideoClip clip in editList)
 			{
-				// VideoClip 取得
-				clip = clip2;
-				
 				switch (clip.selectConnection)
 				{
 					case VideoClip.SelectConnection.NotSelect:
@@ -1132,27 +1124,24 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
 		private Scene SearchScene(TimeSpan time)
 		{
-			Scene scene = null;
 			Scene foundScene;
 
 			// Scene
-			foreach (Scene scene2 in sceneList)
+			foreach (Scene scene in sceneList)
 			{
-				scene = scene2;
 				if (scene.startTime_Video <= time &&
 					time < scene.startTime_Video + scene.duration)
 				{
-					foundScene = scene;
-					return foundScene;
+					return scene;
 				}
 			}
 
 			// A time exactly at the end of the last scene still belongs to it; any other time not
 			// covered returns null.
-			scene = sceneList[sceneList.Count - 1];
-			if (scene.startTime_Video + scene.duration == time)
+			Scene lastScene = sceneList[sceneList.Count - 1];
+			if (lastScene.startTime_Video + lastScene.duration == time)
 			{
-				foundScene = scene;
+				foundScene = lastScene;
 			}
 			else 
 			{
@@ -1197,7 +1186,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 				frames = (ulong)(totalFrames - traceFrames);
 			}
 
-			String returnValue = String.Format(
+			return String.Format(
 				"{0:00}{4}{1:00}{5}{2:00}{6}{3:00}{7}",
 				time.Hours,
 				time.Minutes,
@@ -1207,8 +1196,6 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 				timemin,
 				timeSec,
 				timeFrame);
-
-			return returnValue;
 		}
 	}
 }

@@ -31,31 +31,28 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
             // シークボタンの移動限界領域を求める。
             {
-                // Both points are converted to screen coordinates so that sx is the horizontal
-                // offset of the center panel inside the base panel, which now owns the seek
+                // Both points are converted to screen coordinates so that centerPanelOffsetX is the
+                // horizontal offset of the center panel inside the base panel, which now owns the seek
                 // button.
-                Point p1 = this.inOutSelectAreaCenterBarCenterBasePanel.Location;
-                Point p2 = this.inOutSelectAreaCenterBarCenterBasePanel.PointToScreen(p1);
-                p1 = this.inOutSelectAreaCenterBarCenterBasePanel.Location;
-                Point p3 = this.inOutSelectAreaCenterBarCenterPanel.PointToScreen(p1);
-                int sx = p3.X - p2.X;
-                this.seekButton.LocationOffsetX = sx;
+                Point basePanelLocation = this.inOutSelectAreaCenterBarCenterBasePanel.Location;
+                Point basePanelScreenPos = this.inOutSelectAreaCenterBarCenterBasePanel.PointToScreen(basePanelLocation);
+                Point centerPanelScreenPos = this.inOutSelectAreaCenterBarCenterPanel.PointToScreen(basePanelLocation);
+                int centerPanelOffsetX = centerPanelScreenPos.X - basePanelScreenPos.X;
+                this.seekButton.LocationOffsetX = centerPanelOffsetX;
 
                 Size s = seekButton.Size;
                 // The movable limits let the button's centre reach both ends of the center panel,
                 // even though the button now sits in the wider base panel.
-                this.seekButton.MovableOffsetLeft = sx - s.Width / 2;
-                s = seekButton.Size;
-                this.seekButton.MovableOffsetRight = (s.Width / 2) - (this.inOutSelectAreaCenterBarCenterBasePanel.Width - this.inOutSelectAreaCenterBarCenterPanel.Width - sx);
+                this.seekButton.MovableOffsetLeft = centerPanelOffsetX - s.Width / 2;
+                this.seekButton.MovableOffsetRight = (s.Width / 2) - (this.inOutSelectAreaCenterBarCenterBasePanel.Width - this.inOutSelectAreaCenterBarCenterPanel.Width - centerPanelOffsetX);
             }
 
-            System.Resources.ResourceManager r
+            System.Resources.ResourceManager commonResources
                 = new System.Resources.ResourceManager("Lorvolin.DORTALOR.DORVORO.CNG.SceneCutEditorCommon", System.Reflection.Assembly.GetExecutingAssembly());
 
             try
             {
-                Color c = (Color)r.GetObject("GUITextColor");
-                guiTextColor = c;
+                guiTextColor = (Color)commonResources.GetObject("GUITextColor");
 
                 this.totalPlayTimeLabel.ForeColor = guiTextColor;
                 this.totalDeleteTimeLabel.ForeColor = guiTextColor;
@@ -76,16 +73,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
             }
 
-            {
-                Color c = this.totalPlayTimeValLabel.ForeColor;
-                totalPlayTimeValLabel_OK_Color = c;
-            }
+            totalPlayTimeValLabel_OK_Color = this.totalPlayTimeValLabel.ForeColor;
             totalPlayTimeValLabel_NG_Color = totalPlayTimeValLabel_OK_Color;
 
             try
             {
-                Color c = (Color)r.GetObject("ThumbnailAreaBackColor");
-                thumbnailAreaBackColor = c;
+                thumbnailAreaBackColor = (Color)commonResources.GetObject("ThumbnailAreaBackColor");
 
                 this.thumbnailAreaCenterExFlowLayoutPanel.BackColor = thumbnailAreaBackColor;
             }
@@ -215,15 +208,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             get
             {
-                int seconds = (int)(_maxSave100nsec.Ticks / 10000000L);
-                return seconds;
+                return (int)(_maxSave100nsec.Ticks / 10000000L);
             }
             set
             { // set in seconds
                 // The value is widened to long before multiplying, so large second counts do not
                 // overflow int.
-                System.TimeSpan t = new TimeSpan((long)value * 10000000L);
-                _maxSave100nsec = t;
+                _maxSave100nsec = new TimeSpan((long)value * 10000000L);
             }
         }
         #endregion
@@ -321,7 +312,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             else
             {
-                actionFlagSeek = (UInt32)0;
+                actionFlagSeek = 0;
                 tmCurTime = _curTimeSeek;
             }
             tmCurIn = new TimeSpan();
@@ -331,7 +322,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             else
             {
-                actionFlagIn = (UInt32)0;
+                actionFlagIn = 0;
                 tmCurIn = _curTimeIn;
             }
             tmCurOut = new TimeSpan();
@@ -341,7 +332,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             }
             else
             {
-                actionFlagOut = (UInt32)0;
+                actionFlagOut = 0;
                 tmCurOut = _curTimeOut;
             }
 
@@ -372,15 +363,15 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // 同じ値であれば何もしない
             if (((actionFlagSeek & (UInt32)ActionFlag.SFLAG_NOTCHANGE) != 0) && (tmCurTime == _prevTimeSeek))
             {
-                actionFlagSeek = (UInt32)0;
+                actionFlagSeek = 0;
             }
             if (((actionFlagIn & (UInt32)ActionFlag.SFLAG_NOTCHANGE) != 0) && (tmCurIn == _prevTimeIn))
             {
-                actionFlagIn = (UInt32)0;
+                actionFlagIn = 0;
             }
             if (((actionFlagOut & (UInt32)ActionFlag.SFLAG_NOTCHANGE) != 0) && (tmCurOut == _prevTimeOut))
             {
-                actionFlagOut = (UInt32)0;
+                actionFlagOut = 0;
             }
 
             // 値の格納
@@ -405,25 +396,19 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 // SeekButtonの座標をセットする。
                 // ※ 非活性な状態でも見えるようにする。
-                Point p;
                 // The seek button is centred on its time, while the In and Out buttons below are
                 // placed with their left edge at their time.
-                p = new Point(Conv_Real2Virtual(tmCurTime) - halfSeekButtonWidth, seekButton.Location2.Y);
-                seekButton.Location2 = p;
+                seekButton.Location2 = new Point(Conv_Real2Virtual(tmCurTime) - halfSeekButtonWidth, seekButton.Location2.Y);
                 seekButton.Refresh();
             }
             if ((actionFlagIn & (UInt32)ActionFlag.SFLAG_UPDATEPLACE) != 0)
             {
-                Point p;
-                p = new Point(Conv_Real2Virtual(tmCurIn), inButton.Location.Y);
-                inButton.Location = p;
+                inButton.Location = new Point(Conv_Real2Virtual(tmCurIn), inButton.Location.Y);
                 inButton.Refresh();
             }
             if ((actionFlagOut & (UInt32)ActionFlag.SFLAG_UPDATEPLACE) != 0)
             {
-                Point p;
-                p = new Point(Conv_Real2Virtual(tmCurOut), outButton.Location.Y);
-                outButton.Location = p;
+                outButton.Location = new Point(Conv_Real2Virtual(tmCurOut), outButton.Location.Y);
                 outButton.Refresh();
             }
 
@@ -514,7 +499,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // Selectラベル再設定
             if (((actionFlagIn | actionFlagOut) & (UInt32)ActionFlag.SFLAG_UPDATESELECTTIME) != 0)
             {
-                TimeSpan frameTime, immedTime1;
+                TimeSpan frameTime;
 
                 // Selectラベル再設定
                 srcScene = SearchScene(tmCurOut);
@@ -533,14 +518,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // Out shows the length of one frame.
                 if (editFrameUnit > 1)
                 {
-                    immedTime1 = tmCurOut - tmCurIn;
-                    selectedTimeValLabel.Text = TimeSpanToString(immedTime1);
+                    selectedTimeValLabel.Text = TimeSpanToString(tmCurOut - tmCurIn);
                 }
                 else
                 {
-                    TimeSpan immedTime;
-                    immedTime = tmCurOut - tmCurIn + frameTime;
-                    selectedTimeValLabel.Text = TimeSpanToString(immedTime);
+                    selectedTimeValLabel.Text = TimeSpanToString(tmCurOut - tmCurIn + frameTime);
                 }
             }
 
@@ -553,7 +535,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 if (contStreamPlayerWrapper != null)
                 {
-                    int ret = Seek(tmCurTime);
+                    Seek(tmCurTime);
                 }
             }
             if ((actionFlagIn & (UInt32)ActionFlag.SFLAG_IMAGE) != 0)
@@ -570,8 +552,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             get
             {
-                TimeSpan r = _curTimeSeek;
-                return r;
+                return _curTimeSeek;
             }
             // The value is clamped to [0, lastFrameTime] before it is passed on with every action
             // flag set. The other two times pass null, so they are left untouched.
@@ -593,8 +574,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             get
             {
-                TimeSpan r = _curTimeIn;
-                return r;
+                return _curTimeIn;
             }
             set
             {
@@ -614,8 +594,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             get
             {
-                TimeSpan r = _curTimeOut;
-                return r;
+                return _curTimeOut;
             }
             set
             {
@@ -1014,8 +993,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             {
                 isMouseDownOnTitleBar = true;
 
-                Point p = e.Location;
-                mousePointOnTitleBar = p;
+                mousePointOnTitleBar = e.Location;
             }
         }
 
@@ -1054,8 +1032,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             thumbnailAreaScrollBarLeverButton.Width = actWidth;
 
             p = thumbnailAreaScrollBarLeverButton.Location;
-            Point p2 = new Point((-virtualPanel.X * xLimit) / virtualPanel.Width, p.Y);
-            thumbnailAreaScrollBarLeverButton.Location = p2;
+            thumbnailAreaScrollBarLeverButton.Location = new Point((-virtualPanel.X * xLimit) / virtualPanel.Width, p.Y);
         }
 
         /// <summary>
@@ -1216,14 +1193,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             Rectangle virtualPanel;
 
             Point p;
-            Rectangle r;
 	        if (scrollBarLeverDown == false)
 	        {
                 return;
 	        }
 
             virtualPanel = thumbnailAreaCenterExFlowLayoutPanel.VirtualDisplayRectangle;
-            r = thumbnailAreaCenterExFlowLayoutPanel.RealDisplayRectangle;
 
             xLimit = thumbnailScrollBarAreaCenterPanel.Width;
 
@@ -1242,13 +1217,12 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// </summary>
         private void SetInOutSelectRange()
         {
-            SceneCutEditor.VideoClip firstEditPos;
-            SceneCutEditor.VideoClip lastEditPos;
-            SceneCutEditor.VideoClip tmp;
+            SceneCutEditor.VideoClip firstShownClip;
+            SceneCutEditor.VideoClip lastShownClip;
 
-            int dispN, roundedDispN, modDispN;
+            int dispN;
             int dispFrom = 0, dispTo = 0;
-            TimeSpan cur_immedIn, cur_immedOut;
+            TimeSpan shownStart, shownEnd;
 
             // inOutViewの表示されている領域を見る
             thumbnailAreaCenterExFlowLayoutPanel.GetDisplayedControlIndex(ref dispFrom, ref dispTo, 52);	// 52dotは調整したので理由は分らない
@@ -1259,39 +1233,38 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 return;
             }
 
-            firstEditPos = null;
-            lastEditPos = null;
+            firstShownClip = null;
+            lastShownClip = null;
             dispN = 0;
-            foreach (VideoClip v in editList)
+            foreach (VideoClip clip in editList)
             {
-                tmp = v;
                 if (dispN == dispFrom)
                 {
-                    firstEditPos = tmp;
+                    firstShownClip = clip;
                 }
                 if (dispN == dispTo)
                 {
-                    lastEditPos = tmp;
+                    lastShownClip = clip;
                     break;
                 }
                 dispN++;
             }
             // An index past the end of editList falls back to the first or last clip.
-            if (firstEditPos == null)
+            if (firstShownClip == null)
             {
-                firstEditPos = this.editList.First.Value;
+                firstShownClip = this.editList.First.Value;
             }
-            if (lastEditPos == null)
+            if (lastShownClip == null)
             {
-                lastEditPos = this.editList.Last.Value;
+                lastShownClip = this.editList.Last.Value;
             }
 
-            cur_immedIn = firstEditPos.startTime_Video;
-            cur_immedOut = lastEditPos.lastFrameTime_Video;
+            shownStart = firstShownClip.startTime_Video;
+            shownEnd = lastShownClip.lastFrameTime_Video;
 
-            inOutThumbnailViewX = Conv_Real2Virtual(cur_immedIn) - 0; // 領域位置の左で始まっていることになっていて、補正しない
+            inOutThumbnailViewX = Conv_Real2Virtual(shownStart); // 領域位置の左で始まっていることになっていて、補正しない
             // The +1 makes the pixel width include the last frame's column.
-            inOutThumbnailViewWidth = Conv_Real2Virtual(cur_immedOut) - inOutThumbnailViewX + 1;
+            inOutThumbnailViewWidth = Conv_Real2Virtual(shownEnd) - inOutThumbnailViewX + 1;
 
             // 時刻表示原点を左にずらす＋この処理はMouseの位置とオフセットを考慮したものであること
             inOutThumbnailViewX += halfInOutButtonWidth;

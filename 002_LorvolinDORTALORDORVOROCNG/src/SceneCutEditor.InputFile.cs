@@ -152,7 +152,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             if (StModulePara.PlayerCreate(contStreamPlayerWrapper) == 0)
             {
                 SetPlayWindowPos();
-                PrepareForPlay(ref curPlayList, (uint)0);
+                PrepareForPlay(ref curPlayList, 0);
             }
 
             sceneTitleValLabel.Text = Path.GetFileName(InputFileName);

@@ -5,20 +5,20 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
     public partial class SceneCutEditor
     {
         /// <summary>
-        /// False when a part is shorter than minSaveTime seconds. minDuration gets the length of
+        /// False when a part is shorter than minSaveTime seconds. totalDuration gets the length of
         /// all parts together (100 ns units), which the caller compares with zero and with the
         /// maximum save length.
         /// </summary>
-        private bool CheckMinSaveDuration(List<PlayTime> playList, int minSaveTime, ref long minDuration)
+        private bool CheckMinSaveDuration(List<PlayTime> playList, int minSaveTime, ref long totalDuration)
         {
-            minDuration = 0;
+            totalDuration = 0;
             foreach (PlayTime playTime in playList)
             {
                 if (playTime.endTime - playTime.startTime < minSaveTime * 10000000L)
                 {
                     return false;
                 }
-                minDuration += playTime.endTime - playTime.startTime;
+                totalDuration += playTime.endTime - playTime.startTime;
             }
             return true;
         }

@@ -235,7 +235,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private bool isPlaying;
         private bool isPreviewing;
         private bool isSelectButtonOn;
-        private Cursor curCursor;
+        private Cursor savedCursor;
         #endregion
 
         #region Constructor
@@ -287,9 +287,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // Each native pointer is destroyed once and then set to null, so a second Dispose
                 // call finds null and does nothing.
                 if (playQuality != null) {
-                    CPowerCheckIni* playQualityPtr = playQuality;
-                    if (playQualityPtr != null)
-                    { Module1.PowerCheckIniDelete(playQualityPtr,1); }
+                    Module1.PowerCheckIniDelete(playQuality,1);
 
                     playQuality = null;
                 }
@@ -298,9 +296,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // The player wrapper is released after the quality object; the order is kept as
                 // written.
                 if (contStreamPlayerWrapper != null) {
-                    CContStreamPlayerWrapper* contStreamPlayerWrapperPtr = contStreamPlayerWrapper;
-                    if (contStreamPlayerWrapperPtr != null)
-                    { Module1.ContStreamPlayerWrapperDelete(contStreamPlayerWrapperPtr, 1); }
+                    Module1.ContStreamPlayerWrapperDelete(contStreamPlayerWrapper, 1);
 
                     contStreamPlayerWrapper = null;
                 }
@@ -310,16 +306,16 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // Clips and scenes are disposed only when their type implements IDisposable;
                 // entries without it are left for the collector.
                 if (editList != null) {
-                    foreach (VideoClip tmpEditList in editList) {
-                        if(tmpEditList is IDisposable){ ((IDisposable)tmpEditList).Dispose(); }
+                    foreach (VideoClip clip in editList) {
+                        if(clip is IDisposable){ ((IDisposable)clip).Dispose(); }
                     }
                     // LinkedList and List do not implement IDisposable, so this test is false and
                     // the list itself is simply dropped.
                     if (editList is IDisposable) { ((IDisposable)editList).Dispose(); }
                 }
                 if (sceneList != null) {
-                    foreach (Scene tmpSceneList in sceneList) {
-                        if (tmpSceneList is IDisposable) { ((IDisposable)tmpSceneList).Dispose(); }
+                    foreach (Scene scene in sceneList) {
+                        if (scene is IDisposable) { ((IDisposable)scene).Dispose(); }
                     }
                     if (sceneList is IDisposable) { ((IDisposable)sceneList).Dispose(); }
                 }

@@ -92,17 +92,17 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
         private void ToggleMouseCursorToWait_sub()
         {
-            // curCursor doubles as the toggle state: null means not busy. Calls must be paired; an
+            // savedCursor doubles as the toggle state: null means not busy. Calls must be paired; an
             // extra call restores the saved cursor and ends the busy state.
-            if (curCursor == null)
+            if (savedCursor == null)
             {
-                curCursor = this.Cursor;
+                savedCursor = this.Cursor;
                 this.Cursor = Cursors.WaitCursor;
             }
             else
             {
-                this.Cursor = curCursor;
-                curCursor = null;
+                this.Cursor = savedCursor;
+                savedCursor = null;
             }
         }
 
