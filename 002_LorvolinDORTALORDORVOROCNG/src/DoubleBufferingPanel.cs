@@ -25,15 +25,15 @@ public class DoubleBufferingPanel: Panel
 
 	public DoubleBufferingPanel()
 	{
-		bool lflag = false;
+		bool constructed = false;
 		try
 		{
 			this.isInitialized = false;
-			lflag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!lflag)
+			if (!constructed)
 			{
 				base.Dispose(true);
 			}

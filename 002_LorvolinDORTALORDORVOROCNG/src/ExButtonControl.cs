@@ -85,8 +85,7 @@ public class ExButtonControl : Panel
 	{
 		get
 		{
-			ExButtonState lbuttonState = _buttonState;
-			return lbuttonState;
+			return _buttonState;
 		}
 		set
 		{
@@ -317,7 +316,7 @@ public class ExButtonControl : Panel
 	/// </summary>
 	public ExButtonControl()
 	{
-		bool lflag = false;
+		bool constructed = false;
 		try
 		{
 			this.InitializeComponent();
@@ -332,11 +331,11 @@ public class ExButtonControl : Panel
 			// not flicker.
 			this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 			this.UpdateStyles();
-			lflag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!lflag)
+			if (!constructed)
 			{
 				base.Dispose(true);
 			}
@@ -347,11 +346,7 @@ public class ExButtonControl : Panel
 	{
 		if (components != null)
 		{
-			IDisposable lcomponents = components;
-			if (lcomponents != null)
-			{
-				lcomponents.Dispose();
-			}
+			components.Dispose();
 		}
 	}
 
@@ -370,18 +365,8 @@ public class ExButtonControl : Panel
 	[return: MarshalAs(UnmanagedType.U1)]
 	protected bool IsMouseIn()
 	{
-		bool lflag;
-		Point lmousePosition = Control.MousePosition;
-		lmousePosition = base.PointToClient(lmousePosition);
-		if (0 <= lmousePosition.X && lmousePosition.X < base.Width && 0 <= lmousePosition.Y && lmousePosition.Y < base.Height)
-		{
-			lflag = true;
-		}
-		else
-		{
-			lflag = false;
-		}
-		return lflag;
+		Point mousePosition = base.PointToClient(Control.MousePosition);
+		return 0 <= mousePosition.X && mousePosition.X < base.Width && 0 <= mousePosition.Y && mousePosition.Y < base.Height;
 	}
 
 	protected override void OnMouseDown(MouseEventArgs mevent)
@@ -469,31 +454,26 @@ public class ExButtonControl : Panel
 		{
 			return;
 		}
-		int ly;
-		int lx;
+		int y;
+		int x;
 		if (this.IsMovableX)
 		{
-			Point point = this.Location;
-			lx = point.X + mevent.X - this.buttonDownPosX;
+			x = this.Location.X + mevent.X - this.buttonDownPosX;
 		}
 		else
 		{
-			Point point3 = this.Location;
-			lx = point3.X;
+			x = this.Location.X;
 		}
 		if (this.IsMovableY)
 		{
-			Point point2 = this.Location;
-			ly = point2.Y + mevent.Y - this.buttonDownPosY;
+			y = this.Location.Y + mevent.Y - this.buttonDownPosY;
 		}
 		else
 		{
-			Point point4 = this.Location;
-			ly = point4.Y;
+			y = this.Location.Y;
 		}
-		Point location = new Point(lx, ly);
 		// Goes through the clamping Location setter, not base.Location.
-		this.Location = location;
+		this.Location = new Point(x, y);
 		base.OnMouseMove(mevent);
 	}
 
@@ -583,12 +563,10 @@ public class ExButtonControl2: ExButtonControl
 	{
 		get
 		{
-			Point point;
-			Point point3 = Location;
-			point3.X = point3.X - LocationOffsetX;
-			point3.Y = point3.Y - LocationOffsetY;
-			point = point3;
-			return point;
+			Point location = Location;
+			location.X = location.X - LocationOffsetX;
+			location.Y = location.Y - LocationOffsetY;
+			return location;
 		}
 		set
 		{

@@ -63,11 +63,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 }
                 layoutPanel.Controls.Clear();
 
-                IDisposable disposableobject = layoutPanel;
-                if (disposableobject != null)
-                {
-                    disposableobject.Dispose();
-                }
+                layoutPanel.Dispose();
             }
         }
 

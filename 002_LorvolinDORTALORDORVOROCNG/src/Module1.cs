@@ -246,22 +246,22 @@ internal partial class Module1 {
     public static extern int AttachThreadInput(uint p0, uint p1, int p2);
 
     /// <summary>
-    /// Splits the string at the last wcSeparator. With no separator, lpwOutStr1 becomes empty and
-    /// the whole input goes to lpwOutStr2. Returns 0 on success, or the error code from the first
+    /// Splits the string at the last wcSeparator. With no separator, head becomes empty and the
+    /// whole input goes to tail. Returns 0 on success, or the error code from the first
     /// secure copy that fails.
     /// </summary>
-    internal static unsafe int SeparateRString(char* lpcwInStr, [MarshalAs(UnmanagedType.U2)] char wcSeparator, char* lpwOutStr1, uint size1, char* lpwOutStr2, uint size2, int bIncludeSeparator) {
+    internal static unsafe int SeparateRString(char* lpcwInStr, [MarshalAs(UnmanagedType.U2)] char wcSeparator, char* head, uint headSize, char* tail, uint tailSize, int bIncludeSeparator) {
         char* ptr = WcsRChr(lpcwInStr, wcSeparator);
         int result;
         // A null result means the separator is absent, so the prefix is empty and the suffix
         // starts at the beginning of the input.
         if (ptr == null) {
-            *(short*)lpwOutStr1 = 0;
+            *(short*)head = 0;
             ptr = lpcwInStr;
         } else {
             // Copies only the characters before the separator. wcsncpy_s fails if that count plus
-            // the terminator does not fit in size1.
-            int error = wcsncpy_s(lpwOutStr1, size1, lpcwInStr, (uint)(ptr - lpcwInStr));
+            // the terminator does not fit in headSize.
+            int error = wcsncpy_s(head, headSize, lpcwInStr, (uint)(ptr - lpcwInStr));
             if (error != 0) {
                 result = error;
                 return result;
@@ -273,8 +273,7 @@ internal partial class Module1 {
                 ptr = ptr + 1;
             }
         }
-        int copyResult = wcscpy_s(lpwOutStr2, size2, ptr);
-        result = copyResult;
+        result = wcscpy_s(tail, tailSize, ptr);
         return result;
     }
     /// <summary>

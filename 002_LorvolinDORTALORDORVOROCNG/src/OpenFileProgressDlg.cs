@@ -41,11 +41,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             if (components != null)
             {
-                IDisposable disposableobject = components;
-                if (disposableobject != null)
-                {
-                    disposableobject.Dispose();
-                }
+                components.Dispose();
             }
         }
 

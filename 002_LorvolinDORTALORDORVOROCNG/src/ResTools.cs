@@ -34,17 +34,7 @@ internal class ResTools
 	{
 		if (strRes != null)
 		{
-			IDisposable lstrRes = strRes;
-			int num;
-			if (lstrRes != null)
-			{
-				lstrRes.Dispose();
-				num = 0;
-			}
-			else
-			{
-				num = 0;
-			}
+			strRes.Dispose();
 			strRes = null;
 		}
 	}
@@ -57,30 +47,19 @@ internal class ResTools
 	[return: MarshalAs(UnmanagedType.U1)]
 	private static bool InitializeStringResource()
 	{
-		string lappPath;
+		string appDir;
 		bool result;
-		string lresDir = null;
+		string resourceDllPath = null;
 		if (strRes == null)
 		{
 			strRes = new StringResource();
-			lappPath = Application.ExecutablePath;
-			lappPath = Path.GetDirectoryName(lappPath);
-			lresDir = Path.Combine(lappPath, "MSResource\\MSTextResource.dll");
-			if (strRes == null || strRes.Open(lresDir) != 0)
+			appDir = Path.GetDirectoryName(Application.ExecutablePath);
+			resourceDllPath = Path.Combine(appDir, "MSResource\\MSTextResource.dll");
+			if (strRes == null || strRes.Open(resourceDllPath) != 0)
 			{
 				if (strRes != null)
 				{
-					IDisposable lstrRes = strRes;
-					int num;
-					if (lstrRes != null)
-					{
-						lstrRes.Dispose();
-						num = 0;
-					}
-					else
-					{
-						num = 0;
-					}
+					strRes.Dispose();
 					strRes = null;
 				}
 				result = false;
@@ -138,9 +117,8 @@ internal class ResTools
 				// Removes the '%' and the character after it (none for a '%' at the end) before
 				// inserting the slot, so the next IndexOf cannot find the same marker again.
 				strCopy = strCopy.Remove(index, Math.Min(2, strCopy.Length - index));
-				int ident_2 = identifier;
+				strCopy = strCopy.Insert(index, "{" + string.Format("{0}", identifier) + "}");
 				identifier = identifier + 1;
-				strCopy = strCopy.Insert(index, "{" + string.Format("{0}", ident_2) + "}");
 			}
 			strResult = strCopy;
 		}
@@ -152,15 +130,12 @@ internal class ResTools
 	/// </summary>
 	public static string GetStreamReaderWriterMessageName(int hResult)
 	{
-		int lhResult;
 		string strMessageName = null;
-		strMessageName = null;
-		lhResult = hResult;
-		if (lhResult >= -2063589375 && lhResult <= -2063589371)
+		if (hResult >= -2063589375 && hResult <= -2063589371)
 		{
 			strMessageName = "IDS_ERR_MACS_ENCODE";
 		}
-		else if (lhResult >= -2063593471 && lhResult <= -2063593467)
+		else if (hResult >= -2063593471 && hResult <= -2063593467)
 		{
 			strMessageName = "IDS_ERR_MACS_DECODE";
 		}
@@ -222,48 +197,47 @@ internal class ResTools
 
 	private static void ShowErrorMessage_sub(Form owner, [MarshalAs(UnmanagedType.U1)] bool isError, string errMessage, uint errCode, string customCode)
 	{
-		char lerrType;
-		object[] objArray;
-		MessageBoxIcon lisError;
-		string lappName;
+		char errType;
+		object[] args;
+		MessageBoxIcon icon;
+		string caption;
 		if (isError)
 		{
-			lerrType = 'E';
+			errType = 'E';
 		}
 		else
 		{
-			lerrType = 'W';
+			errType = 'W';
 		}
-		char lerrType2 = lerrType;
-		objArray = new object[6];
-		objArray[0] = errMessage;
-		objArray[1] = ResTools.strErrCode;
-		objArray[2] = ResTools.strColon;
-		objArray[3] = errCode;
-		objArray[4] = lerrType2;
-		objArray[5] = customCode;
+		args = new object[6];
+		args[0] = errMessage;
+		args[1] = ResTools.strErrCode;
+		args[2] = ResTools.strColon;
+		args[3] = errCode;
+		args[4] = errType;
+		args[5] = customCode;
 		// With errCode 1001, isError true and customCode "X1", the second line reads
 		// "(<code><colon> 1001-E-X1)". The parts in angle brackets are the resource strings.
 		// Warnings use W in place of E.
-		errMessage = string.Format("{0}\n({1}{2} {3}-{4}-{5})", objArray);
+		errMessage = string.Format("{0}\n({1}{2} {3}-{4}-{5})", args);
 		if (isError)
 		{
-			lisError = MessageBoxIcon.Hand;
+			icon = MessageBoxIcon.Hand;
 		}
 		else
 		{
-			lisError = MessageBoxIcon.Exclamation;
+			icon = MessageBoxIcon.Exclamation;
 		}
 		// A null application name becomes an empty caption.
 		if (ResTools.strAppName != null)
 		{
-			lappName = ResTools.strAppName;
+			caption = ResTools.strAppName;
 		}
 		else
 		{
-			lappName = "";
+			caption = "";
 		}
-		MessageBox.Show(owner, errMessage, lappName, MessageBoxButtons.OK, lisError);
+		MessageBox.Show(owner, errMessage, caption, MessageBoxButtons.OK, icon);
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// outputFolder and writes its content info (.cont) beside it. Returns 0 on success and
         /// on cancel (then e.Cancel is set).
         /// </summary>
-        private unsafe int SaveFile(ExBackgroundWorker bw, DoWorkEventArgs e)
+        private unsafe int SaveFile(ExBackgroundWorker worker, DoWorkEventArgs e)
         {
             int retVal;
             int i;
@@ -61,8 +61,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 retVal = Module1.StreamCreatorCreate(streamCreatorWrapper, contStrmList, numContStrmList, outputFileName,
                                                      delegate (int percent)
                                                      {
-                                                         bw.ReportProgress(percent);
-                                                         return !bw.CancellationPending;
+                                                         worker.ReportProgress(percent);
+                                                         return !worker.CancellationPending;
                                                      });
             }
             Module1.StreamCreatorWrapperDelete(streamCreatorWrapper, 1u);
@@ -70,7 +70,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // The content info is written without a cancel: the button is disabled first, and a
             // cancel asked for before that still counts.
             CancelButtonEnable(false);
-            if (bw.CancellationPending)
+            if (worker.CancellationPending)
             {
                 e.Cancel = true;
                 return 0;

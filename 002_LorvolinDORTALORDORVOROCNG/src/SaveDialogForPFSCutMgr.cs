@@ -350,9 +350,9 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // needed.
             if(this.InvokeRequired)
             {
-                object[] paras = new object[1];
-                paras[0] = enable;
-                this.Invoke(new Delegate_CancelButtonEnable(this.CancelButtonEnable_sub), paras);
+                object[] args = new object[1];
+                args[0] = enable;
+                this.Invoke(new Delegate_CancelButtonEnable(this.CancelButtonEnable_sub), args);
             }
             else
             {
@@ -421,12 +421,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         private void saveBackgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             int retVal;
-            ExBackgroundWorker bw = null;
-            bw = sender as ExBackgroundWorker;
+            ExBackgroundWorker worker = sender as ExBackgroundWorker;
 
             // A nonzero result is stored in endState and turned into an exception so that
             // RunWorkerCompleted sees it as e.Error and removes the partial files.
-            retVal = SaveFile(bw, e);
+            retVal = SaveFile(worker, e);
             if (retVal != 0)
             {
                 endState = retVal;
@@ -493,7 +492,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             // it, and the field is cleared so a second completion cannot release it twice.
             if(contentInfoWriterWrapper != null)
             {
-                Module1.ContentInfoWriterWrapperDelete(contentInfoWriterWrapper, (uint)1);
+                Module1.ContentInfoWriterWrapperDelete(contentInfoWriterWrapper, 1u);
                 contentInfoWriterWrapper = null;
             }
 
@@ -563,13 +562,13 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// <returns>0:正常／-1:未チェック／-2:禁則文字エラー</returns>
         private int CheckSubFolderName(ref string _subFolderName, ref char ngChar)
         {
-	          char[] wiseChar = null;
+	          char[] forbiddenChars = null;
 			
-			wiseChar = new char[4];
-			wiseChar[0] = System.IO.Path.AltDirectorySeparatorChar;
-			wiseChar[1] = System.IO.Path.DirectorySeparatorChar;
-			wiseChar[2] = System.IO.Path.VolumeSeparatorChar; 
-			wiseChar[3] = ' ';
+			forbiddenChars = new char[4];
+			forbiddenChars[0] = System.IO.Path.AltDirectorySeparatorChar;
+			forbiddenChars[1] = System.IO.Path.DirectorySeparatorChar;
+			forbiddenChars[2] = System.IO.Path.VolumeSeparatorChar; 
+			forbiddenChars[3] = ' ';
 
 			// An empty name returns -1, which the caller reports as "no folder entered".
 			if (string.IsNullOrEmpty (_subFolderName) == true) {
@@ -578,10 +577,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 
 			// Path.InvalidPathChars はファイルパスに使用できない文字
 			//  \, / はこれに含まれないので ( : ) と共に加える
-			wiseChar[3] = wiseChar [2];
+			forbiddenChars[3] = forbiddenChars [2];
 			// The separator characters are checked before the invalid path characters, so a name
 			// holding both reports the separator as ngChar.
-			foreach (char c in wiseChar)
+			foreach (char c in forbiddenChars)
 			{
 				if (_subFolderName.IndexOf (c) >= 0) {
 					ngChar = c;
@@ -613,7 +612,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         /// <param name="e"></param>
         private void startButton_Click(object sender, System.EventArgs e)
         {
-            char wiseChar = default(char);
+            char invalidChar = default(char);
             int retVal;
             string subFolderName = null;
 
@@ -636,7 +635,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 // otherwise the scene directory is used as is.
                 if (existFolderList == true)
                 {
-                    retVal = CheckSubFolderName(ref subFolderName, ref wiseChar);
+                    retVal = CheckSubFolderName(ref subFolderName, ref invalidChar);
 
                     if (retVal != 0)
                     {
@@ -645,7 +644,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                             // 禁則文字エラー
                             ResTools.ShowErrorMessage1(this, false, "IDS_ERR_INVALID_CHAR_IN_FOLDER_NAME",
                                                        string.Format("SD{0}", "1105"),
-                                                       wiseChar);
+                                                       invalidChar);
                         }
                         else if (retVal == -1)
                         {
@@ -745,10 +744,8 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             
             // Setting the minimum and maximum to the current size fixes the dialog size, including
             // after the shrink above.
-            System.Drawing.Size MaximumSize = Size;
-            this.MinimumSize = MaximumSize;
-            System.Drawing.Size MinimumSize = Size;
-            this.MaximumSize = MinimumSize;
+            this.MinimumSize = Size;
+            this.MaximumSize = Size;
         }
         #endregion SaveDialog_Load
 
@@ -767,10 +764,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
             string dir;
             List<string> folderList = null;
             dir = null;
-            string parentDir = null;
+            string realFileDir = null;
             string longDir = null;
 
-            parentDir = null;
+            realFileDir = null;
             folderName = null;
 
 			// The real input file name is read before any branch so that both the preset path and
@@ -796,7 +793,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                 existFolderList = (folderList != null);
 
                 dir = Path.GetDirectoryName(firstScene.sceneFileName);
-                parentDir = Path.GetDirectoryName(inputRealFileName);
+                realFileDir = Path.GetDirectoryName(inputRealFileName);
                 longDir = dir;
 
                 if (existFolderList)
@@ -817,11 +814,11 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                             maxFolderLen = folderLen;
                             longDir = dir;
                         }
-                        else if (parentDir.Contains(folderName) && (folderLen> maxFolderLen)) 
+                        else if (realFileDir.Contains(folderName) && (folderLen> maxFolderLen)) 
                         {
                             targetFolderListComboBox.SelectedIndex = num;
                             maxFolderLen = folderLen;
-                            longDir = parentDir;
+                            longDir = realFileDir;
                         }
                         else
                         {
@@ -850,8 +847,7 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
                     label2.Text = ResTools.GetTextResource("IDS_EDT_OUTPUT_FOLDER");
 
                     targetFolderListComboBox.Visible = false;
-                    System.Drawing.Size size = new System.Drawing.Size(targetFolderListComboBox.Width, targetFolderTextBox.Height);
-                    targetFolderTextBox.Size = size;
+                    targetFolderTextBox.Size = new System.Drawing.Size(targetFolderListComboBox.Width, targetFolderTextBox.Height);
                     targetFolderTextBox.Text = longDir;
                     targetFolderTextBox.ReadOnly = true;
                     startButton.Focus();

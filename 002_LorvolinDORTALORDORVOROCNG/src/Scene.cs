@@ -68,51 +68,21 @@ public class Scene: IDisposable
 	private unsafe void ReleaseReaders()
 	{
 		{
-			CContentInfoReaderWrapper* lcontentInfoReaderWrapper_2;
-			void* ptr_1;
 			if (contentInfoReaderWrapper != null)
 			{
-				lcontentInfoReaderWrapper_2 = contentInfoReaderWrapper;
-				if (lcontentInfoReaderWrapper_2 != null)
-				{
-					ptr_1 = Module1.ContentInfoReaderWrapperDelete(lcontentInfoReaderWrapper_2, 1u);
-				}
-				else
-				{
-					ptr_1 = null;
-				}
+				Module1.ContentInfoReaderWrapperDelete(contentInfoReaderWrapper, 1u);
 				contentInfoReaderWrapper = null;
 			}
 
-			CStreamInfoReaderWrapper* lstreamInfoReaderStreamWrapper_1;
-			void* ptr;
 			if (streamInfoReaderStreamWrapper != null)
 			{
-				lstreamInfoReaderStreamWrapper_1 = streamInfoReaderStreamWrapper;
-				if (lstreamInfoReaderStreamWrapper_1 != null)
-				{
-					ptr = Module1.StreamInfoReaderWrapperDelete(lstreamInfoReaderStreamWrapper_1, 1u);
-				}
-				else
-				{
-					ptr = null;
-				}
+				Module1.StreamInfoReaderWrapperDelete(streamInfoReaderStreamWrapper, 1u);
 				streamInfoReaderStreamWrapper = null;
 			}
 
-			CStreamInfoReaderWrapper* lstreamInfoReaderWrapper_2;
-			void* ptr2;
 			if (streamInfoReaderWrapper != null)
 			{
-				lstreamInfoReaderWrapper_2 = streamInfoReaderWrapper;
-				if (lstreamInfoReaderWrapper_2 != null)
-				{
-					ptr2 = Module1.StreamInfoReaderWrapperDelete(lstreamInfoReaderWrapper_2, 1u);
-				}
-				else
-				{
-					ptr2 = null;
-				}
+				Module1.StreamInfoReaderWrapperDelete(streamInfoReaderWrapper, 1u);
 				streamInfoReaderWrapper = null;
 			}
 		}

@@ -20,47 +20,47 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
         {
             CultureInfo cultureInfo = null;
             CultureInfo newCultureInfo = null;
-            int diffLevel;
+            int bestLevel;
             int tmpLevel;
-            string MAIN_FORM_EXE_PATH = null;
-            string APL_DIR = null;
+            string exePath = null;
+            string appDir = null;
             DirectoryInfo baseDirInfo = null;
             string resFileName = null;
             CultureInfo curCultureInfo = null;
-            DirectoryInfo[] filesOrDirectories = null;
+            DirectoryInfo[] directories = null;
 	
-			MAIN_FORM_EXE_PATH = null;
+			exePath = null;
 			resFileName = null;
             cultureInfo = null;
             newCultureInfo = null;
             curCultureInfo = null;
-            filesOrDirectories = null;
+            directories = null;
 	
 			try
 			{
-				MAIN_FORM_EXE_PATH = System.Windows.Forms.Application.ExecutablePath;
+				exePath = System.Windows.Forms.Application.ExecutablePath;
 				
-				APL_DIR = System.IO.Path.GetDirectoryName(MAIN_FORM_EXE_PATH);
-				baseDirInfo = new System.IO.DirectoryInfo(APL_DIR);
+				appDir = System.IO.Path.GetDirectoryName(exePath);
+				baseDirInfo = new System.IO.DirectoryInfo(appDir);
 
-				resFileName = System.IO.Path.GetFileNameWithoutExtension(MAIN_FORM_EXE_PATH);
+				resFileName = System.IO.Path.GetFileNameWithoutExtension(exePath);
 				resFileName = resFileName + ".resources.dll";
 
-			    curCultureInfo  = System.Threading.Thread.CurrentThread.CurrentUICulture;;
+			    curCultureInfo  = System.Threading.Thread.CurrentThread.CurrentUICulture;
 			    newCultureInfo  = null;
-			    diffLevel       = -1;
+			    bestLevel       = -1;
 
 			    // Only subfolders holding a satellite assembly named after the executable count as
 			    // available languages.
-			    filesOrDirectories = baseDirInfo.GetDirectories();
-			    foreach (DirectoryInfo fileOrDirectory in filesOrDirectories)
+			    directories = baseDirInfo.GetDirectories();
+			    foreach (DirectoryInfo directory in directories)
 			    {
-				    if (System.IO.File.Exists(System.IO.Path.Combine(fileOrDirectory.FullName, resFileName)) == false)
+				    if (System.IO.File.Exists(System.IO.Path.Combine(directory.FullName, resFileName)) == false)
 				    {
 					    continue;
 				    }
 
-				    cultureInfo = new CultureInfo(fileOrDirectory.Name);
+				    cultureInfo = new CultureInfo(directory.Name);
 				    System.Threading.Thread.CurrentThread.CurrentUICulture = cultureInfo;
 
 				    // An exact match (2) ends the search at once; otherwise the candidate with the
@@ -71,10 +71,10 @@ namespace Lorvolin.DORTALOR.DORVORO.CNG
 					    newCultureInfo = cultureInfo;
 					    break;
 				    }
-				    else if (tmpLevel > diffLevel)
+				    else if (tmpLevel > bestLevel)
 				    {
 					    newCultureInfo  = cultureInfo;
-					    diffLevel       = tmpLevel;
+					    bestLevel       = tmpLevel;
 				    }
 			    }
 

@@ -48,41 +48,41 @@ internal partial class StringResource
 	public unsafe bool GetResourceID(string resourceIDStr, ref uint resourceID)
 	{
 		bool result;
-		StringReader lstringReader = null;
-		string lstringText = null;
-		char[] cArray = null;
-		string[] stringArray = null;
+		StringReader reader = null;
+		string line = null;
+		char[] separators = null;
+		string[] tokens = null;
 		try
 		{
-			lstringReader = new StringReader(new string(strHeader));
-			if (lstringReader != null)
+			reader = new StringReader(new string(strHeader));
+			if (reader != null)
 			{
 				while (true)
 				{
-					lstringText = lstringReader.ReadLine();
-					if (lstringText == null)
+					line = reader.ReadLine();
+					if (line == null)
 					{
 						result = false;
 						break;
 					}
-					if (lstringText.IndexOf("#define") != 0)
+					if (line.IndexOf("#define") != 0)
 					{
 						continue;
 					}
-					cArray = new char[2] { ' ', '\t' };
-					stringArray = lstringText.Split(cArray, StringSplitOptions.RemoveEmptyEntries);
+					separators = new char[2] { ' ', '\t' };
+					tokens = line.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 					// Skips lines with fewer than three tokens, which have no value to parse.
-					if (stringArray.Length < 3)
+					if (tokens.Length < 3)
 					{
 						continue;
 					}
 					// The name match is an exact ordinal-sensitive comparison, and the first
 					// matching line wins.
-					if (stringArray[1].CompareTo(resourceIDStr) != 0)
+					if (tokens[1].CompareTo(resourceIDStr) != 0)
 					{
 						continue;
 					}
-					resourceID = uint.Parse(stringArray[2]);
+					resourceID = uint.Parse(tokens[2]);
 					result = true;
 					break;
 				}
