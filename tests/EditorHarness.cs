@@ -71,8 +71,11 @@ internal static class EditorHarness
                 return;
             }
             var editor = Application.OpenForms["SceneCutEditor"] as SceneCutEditor;
-            // A message box shown by the step runs its own loop: the step is not entered again.
-            if (editor == null || !editor.Visible || inStep || Application.OpenForms.Count > 1)
+            // A message box shown by the step runs its own loop: the step is not entered again. Nor
+            // is it entered from the loop of a dialog the program shows (the open progress), which
+            // the user cannot leave for the editor.
+            if (editor == null || !editor.Visible || inStep || Application.OpenForms.Count > 1
+                || new StackTrace().GetFrames().Any(f => f.GetMethod()?.Name == "ShowDialog"))
             {
                 return;
             }
