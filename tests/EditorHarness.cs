@@ -115,7 +115,7 @@ internal static class EditorHarness
         return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     }
 
-    // Calls a private member of the editor (a handler, or a method of the job) as the program does.
+    // Calls a private member of the editor (a handler, or a method it runs) as the program does.
     internal static object Call(object o, string name, params object[] args)
     {
         MethodInfo method = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Lorvolin.DORTALOR.DORVORO.CNG;
 using Xunit;
 
-// Jobs 9 and 10: the editor's save path, SaveDialog.SaveFile with its cancel, CheckMinSaveDuration
+// The editor's save path, SaveDialog.SaveFile with its cancel, CheckMinSaveDuration
 // and CreatePlaylistContFile, on videos made with ffmpeg.
 public class SaveTests : IDisposable
 {
