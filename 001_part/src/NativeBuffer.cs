@@ -23,11 +23,7 @@ public class NativeBuffer : IDisposable
 	{
 		if (this.nativeObject != null)
 		{
-			NativeMemory* ptr = this.nativeObject;
-			if (ptr != null)
-			{
-				Module1.DeleteNativeMemory(ptr, 1u);
-			}
+			Module1.DeleteNativeMemory(this.nativeObject, 1u);
 			this.nativeObject = null;
 		}
 	}

@@ -252,7 +252,6 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe int SeparateRString(char* lpcwInStr, [MarshalAs(UnmanagedType.U2)] char wcSeparator, char* head, uint headSize, char* tail, uint tailSize, int bIncludeSeparator) {
         char* ptr = WcsRChr(lpcwInStr, wcSeparator);
-        int result;
         // A null result means the separator is absent, so the prefix is empty and the suffix
         // starts at the beginning of the input.
         if (ptr == null) {
@@ -263,8 +262,7 @@ internal partial class Module1 {
             // the terminator does not fit in headSize.
             int error = wcsncpy_s(head, headSize, lpcwInStr, (uint)(ptr - lpcwInStr));
             if (error != 0) {
-                result = error;
-                return result;
+                return error;
             }
             // With bIncludeSeparator set, the suffix keeps the separator as its first character.
             // Otherwise it starts just after it. For "a\b.c" split at '.', the suffix is "c"
@@ -273,8 +271,7 @@ internal partial class Module1 {
                 ptr = ptr + 1;
             }
         }
-        result = wcscpy_s(tail, tailSize, ptr);
-        return result;
+        return wcscpy_s(tail, tailSize, ptr);
     }
     /// <summary>
     /// Returns 0 and leaves dst untouched when src plus its terminator would not fit in n
